@@ -46,6 +46,7 @@ namespace SkyDriveManager
 
     public class downloadInstance
     {
+        public enum STATE { FORBIDDEN, WAITING_FOR_START, WORKING, COMPLETED, ERROR }
         int instanceID;
         public int InstanceID
         {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Web;
 using System.Text;
 using System.Drawing;
-using Example;
 using System.Threading;
 using System.IO;
 using System.Runtime.CompilerServices;
@@ -12,7 +11,7 @@ using System.Xml;
 using System.Xml.XPath;
 using System.Xml.Xsl;
 using System.Security.Cryptography.X509Certificates;
-using WeifenLuo.WinFormsUI;
+using WeifenLuo.WinFormsUI.Docking;
 
 namespace SkyDriveManager
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using WeifenLuo.WinFormsUI;
-using ExplorerFiles;
+using WeifenLuo.WinFormsUI.Docking;
 using generalComponents;
 
     

@@ -3,7 +3,7 @@ using System.Web;
 using System.Text;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using WeifenLuo.WinFormsUI;
+using WeifenLuo.WinFormsUI.Docking;
  
 namespace SkyDriveManager
 {
@@ -1266,12 +1266,12 @@ namespace SkyDriveManager
         {
             if (!hide)
             {
-                base.Hide();
+                ((Form)this).Hide();
                 hide = true;
             }
             else
             {
-                base.Show();
+                ((Form)this).Show();
                 hide = false;
                 if (WindowState == FormWindowState.Minimized)
                 {
@@ -1288,7 +1288,7 @@ namespace SkyDriveManager
         {
             if (WindowState == FormWindowState.Minimized)
             {
-                base.Hide();
+                ((Form)this).Hide();
                 hide = true;
             }
             else

@@ -7,7 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 
-using WeifenLuo.WinFormsUI;
+using WeifenLuo.WinFormsUI.Docking;
 using generalComponents;
 namespace SkyDriveManager
 {
@@ -214,7 +214,9 @@ namespace SkyDriveManager
         /// <param name="sender"></param>
         /// <param name="e"></param>
         private void loginToolStripButton_Click_1(object sender, EventArgs e)
-        { }
+        {
+            startLogin();
+        }
         /// <summary>
         /// 點「離開」
         /// </summary>
@@ -776,6 +778,7 @@ namespace SkyDriveManager
         /// </summary>
         private void showDownloadForm()
         {
+            _newDownloadGUI.setDefaultDirectory(_config.DefaultDownloadDirectory);
             _newDownloadGUI.setMode(true);
             if (_newDownloadGUI.ShowDialog() == DialogResult.OK)
             {

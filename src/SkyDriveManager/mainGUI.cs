@@ -8,11 +8,11 @@ using System.Windows.Forms;
 using System.Security.Permissions;
 using System.Linq;
 using generalComponents;
-using WeifenLuo.WinFormsUI;
+using WeifenLuo.WinFormsUI.Docking;
 
 namespace SkyDriveManager
 {
-    public partial class mainGUI : WeifenLuo.WinFormsUI.DockContent
+    public partial class mainGUI : WeifenLuo.WinFormsUI.Docking.DockContent
     {
         public newUploadGUI _newUploadGUI;
 

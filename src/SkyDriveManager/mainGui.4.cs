@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using WeifenLuo.WinFormsUI;
+using WeifenLuo.WinFormsUI.Docking;
 using System.IO;
 using System.Threading;
 using System.Xml;
@@ -642,6 +642,7 @@ namespace SkyDriveManager
             toolStrip4.Visible = true;
             pictureBox1.Width = 0;
             this.browseBtn.Click += new EventHandler(browseBtn_Click);
+            this.comboBox1.DropDown += new EventHandler(comboBox1_DropDown);
             this.splitContainer7.SplitterMoved += new SplitterEventHandler(this.splitContainer7_SplitterMoved);
             this.pictureBox3.Visible = false;
 

@@ -6,8 +6,14 @@ using System.Drawing;
 
 namespace SkyDriveManager
 {
+    /// <summary>
+    /// The job status codes that the code also writes as plain numbers.
+    /// </summary>
+    public enum UploadStatus { 停止, 等待中, 進行中, 成功, 失敗 }
+
     public class uploadInstance : IComparable<uploadInstance>
     {
+        public enum STATE { FORBIDDEN, WAITING_FOR_START, WORKING, COMPLETED, ERROR }
 
         int instanceID;
         string filePath;

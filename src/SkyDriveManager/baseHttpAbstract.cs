@@ -498,7 +498,7 @@ namespace SkyDriveManager
                     Stream myResponseStream = ex.Response.GetResponseStream();
                     if (myResponseStream != null)
                     {
-                        if (myResponseStream.Length > 0)
+                        if (myResponseStream.CanRead)
                         {
                             StreamReader sr3 = new StreamReader(myResponseStream);
                             _htmlContent = sr3.ReadToEnd();
@@ -967,7 +967,7 @@ namespace SkyDriveManager
                     Stream myResponseStream = ex.Response.GetResponseStream();
                     if (myResponseStream != null)
                     {
-                        if (myResponseStream.Length > 0)
+                        if (myResponseStream.CanRead)
                         {
                             StreamReader sr3 = new StreamReader(myResponseStream);
                             _htmlContent = sr3.ReadToEnd();
@@ -1358,7 +1358,7 @@ namespace SkyDriveManager
                     Stream myResponseStream = ex.Response.GetResponseStream();
                     if (myResponseStream != null)
                     {
-                        if (myResponseStream.Length > 0)
+                        if (myResponseStream.CanRead)
                         {
                             StreamReader sr3 = new StreamReader(myResponseStream);
                             _htmlContent = sr3.ReadToEnd();

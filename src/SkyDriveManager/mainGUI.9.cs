@@ -140,7 +140,10 @@ namespace SkyDriveManager
             foreach (fileInstance fi in list)
             {
                 virtualFileInstanceList.Add(fi);
-                virtualFileInstanceItemList.Add(fi.GetFileItem());
+                ListViewItem lvi = fi.GetFileItem();
+                // Assigned explicitly, so an unchecked row draws its empty check box.
+                lvi.Checked = false;
+                virtualFileInstanceItemList.Add(lvi);
             }
             myListView7.VirtualListSize = virtualFileInstanceList.Count;
             myListView7.Refresh();

@@ -869,18 +869,13 @@ namespace SkyDriveManager
             myListView7.ContextMenuStrip = contextMenuStrip7;
         }
         /// <summary>
-        /// Rows are drawn by default. For an unchecked item, Checked is set to true and straight
-        /// back to false. The value does not change, but it is now assigned explicitly on the item.
+        /// Rows are drawn by default. Their check state is assigned explicitly when the rows are
+        /// built (ReturnFileList): setting Checked here, on a shown item, repaints the row and
+        /// calls this handler again without end under Mono.
         /// </summary>
         private void myListView7_DrawItem(object sender, DrawListViewItemEventArgs e)
         {
             e.DrawDefault = true;
-
-            if (!e.Item.Checked)
-            {
-                e.Item.Checked = true;
-                e.Item.Checked = false;
-            }
         }
         private void myListView7_MouseClick(object sender, MouseEventArgs e)
         {
@@ -908,17 +903,18 @@ namespace SkyDriveManager
         {
             // Items are cached and reused, and a row index can change after the list is refilled.
             // For that reason even rows are reset to Transparent, and odd rows are set to
-            // WhiteSmoke.
+            // WhiteSmoke. A color is set only when it changes: under Mono setting it repaints the
+            // shown row, which asks for the item again.
             if (virtualFileInstanceItemList.Count > 0)
             {
                 ListViewItem lvi = virtualFileInstanceItemList[e.ItemIndex];
                 if (e.ItemIndex % 2 != 0)
                 {
-                    lvi.BackColor = Color.WhiteSmoke;
+                    if (lvi.BackColor != Color.WhiteSmoke) lvi.BackColor = Color.WhiteSmoke;
                 }
                 else
                 {
-                    lvi.BackColor = Color.Transparent;
+                    if (lvi.BackColor != Color.Transparent) lvi.BackColor = Color.Transparent;
                 }
                 e.Item = lvi;
             }

@@ -77,6 +77,7 @@ namespace SkyDriveManager
         string commandLink = "";
         string topUrl = null;
         string currentLink = "";
+        string shownLink = null;
 
         /// <summary>
         /// showCommand is run first ("showmove link", "showmovefile link" or "showcopyfile link");
@@ -307,6 +308,7 @@ namespace SkyDriveManager
 
             commandLink = command.Substring(command.LastIndexOf(" ") + 1);
             topUrl = null;
+            shownLink = null;
             setRunning(true);
 
             workerThread = new Thread(new ThreadStart(worker.exec));
@@ -339,6 +341,8 @@ namespace SkyDriveManager
         /// </summary>
         private void AddDirectoryList(List<string> directoryName, List<string> directoryLink)
         {
+            // The way up ends with the folder shown, so its link is the place a new folder goes.
+            shownLink = directoryLink.Count > 0 ? directoryLink[directoryLink.Count - 1] : null;
             directoryPanel.Controls.Clear();
             for (int i = 0; i < directoryLink.Count; i++)
             {
@@ -370,7 +374,7 @@ namespace SkyDriveManager
                 }
                 folderListBox.Items.Add(new moveItem(folderName[i], folderUrl[i], false));
             }
-            currentLink = topUrl != null ? topUrl : commandLink;
+            currentLink = shownLink != null ? shownLink : commandLink;
         }
         private void ActionCompleted(bool success, bool userStop, bool moveSuccess)
         {

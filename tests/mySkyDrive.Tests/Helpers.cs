@@ -139,6 +139,14 @@ namespace mySkyDrive.Tests
         }
 
         /// <summary>
+        /// The drive's address of a signed-in account, e.g. http://cid-x.skydrive.live.com.
+        /// </summary>
+        public static string Drive(accountInstance account)
+        {
+            return account.HomeUrl.Substring(0, account.HomeUrl.IndexOf("/home.aspx"));
+        }
+
+        /// <summary>
         /// Signs the account in through the login button, with its row selected.
         /// </summary>
         public static bool SignIn(mainGUI gui, accountInstance account)

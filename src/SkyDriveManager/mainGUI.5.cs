@@ -15,28 +15,32 @@ namespace SkyDriveManager
         /// </summary>
         private void removeJob()
         {
+            // Read before the question box takes the focus: under Mono no list has it back
+            // when Show returns.
+            bool down = myListView5.Focused, up = myListView3.Focused, login = myListView1.Focused,
+                completed = myListView9.Focused, delete = myListView11.Focused;
             if (MessageBox.Show("要刪除任務/帳號項目嗎?", "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
             {
                 return;
             }
 
-            if (myListView5.Focused)
+            if (down)
             {
                 removeDown();
             }
-            else if (myListView3.Focused)
+            else if (up)
             {
                 removeUp();
             }
-            else if (myListView1.Focused)
+            else if (login)
             {
                 removeLogin();
             }
-            else if (myListView9.Focused)
+            else if (completed)
             {
                 deleteCompletedUpload();
             }
-            else if (myListView11.Focused)
+            else if (delete)
             {
                 removeDelete();
             }
@@ -48,13 +52,19 @@ namespace SkyDriveManager
         /// </summary>
         private void removeCompletedJob()
         {
+            // Read before the question box takes the focus, as in removeJob.
+            bool down = myListView5.Focused, up = myListView3.Focused;
             if (MessageBox.Show("要刪除已完成的任務嗎?", "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
             {
                 return;
             }
 
-            if (myListView5.Focused)
+            if (down)
             {
+                // As in removeDown: rows go away, so the log pane must stop pointing at one.
+                list5Index = -1;
+                myListView6.VirtualListSize = 0;
+                downloadLogItem = new List<ListViewItem>();
                 int deleteCount = 0;
                 // The loop walks backwards so that RemoveAt does not shift entries that have not
                 // been checked yet.
@@ -76,8 +86,12 @@ namespace SkyDriveManager
                 saveDownloadQueue();
 
             }
-            else if (myListView3.Focused)
+            else if (up)
             {
+                // As in removeUp.
+                list3Index = -1;
+                myListView4.VirtualListSize = 0;
+                uploadLogItem = new List<ListViewItem>();
                 int deleteCount = 0;
                 for (int i = virtualUploadItemList.Count - 1; i >= 0; i--)
                 {
@@ -855,18 +869,32 @@ namespace SkyDriveManager
         {
             if (myListView2.Focused)
             {
+                // With no row selected there is no log to clear.
+                if (list1Index == -1)
+                {
+                    return;
+                }
                 myListView2.VirtualListSize = 0;
                 accountInstanceList[list1Index].clearLogMessages();
                 accountLoginLogItem = new List<ListViewItem>();
             }
             else if (myListView4.Focused)
             {
+                if (list3Index == -1)
+                {
+                    return;
+                }
                 myListView4.VirtualListSize = 0;
                 virtualUploadItemList[list3Index].clearLogMessages();
                 uploadLogItem = new List<ListViewItem>();
             }
             else if (myListView6.Focused)
             {
+                // With no job selected there is no log to clear.
+                if (list5Index == -1)
+                {
+                    return;
+                }
                 myListView6.VirtualListSize = 0;
                 virtualDownloadItemList[list5Index].clearLogMessages();
                 downloadLogItem = new List<ListViewItem>();

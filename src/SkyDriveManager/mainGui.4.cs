@@ -60,6 +60,12 @@ namespace SkyDriveManager
                 return;
             }
 
+            // The log pane is cleared first, as in removeDelete: the selected row it refers to
+            // may be removed or shifted.
+            list11Index = -1;
+            myListView12.VirtualListSize = 0;
+            deleteLogItem = new List<ListViewItem>();
+
             int removedNumber = 0;
             // Walks from the end so that RemoveAt never shifts an index the loop has not reached
             // yet.
@@ -620,11 +626,13 @@ namespace SkyDriveManager
             }
             Clipboard.SetDataObject(msg, false);
         }
-        /// <summary>
-        /// Expects a selected job: list11Index must not be -1.
-        /// </summary>
         private void clearDeleteLog()
         {
+            // With no job selected there is no log to clear.
+            if (list11Index == -1)
+            {
+                return;
+            }
             myListView12.VirtualListSize = 0;
             virtualDeleteItemList[list11Index].clearLogMessages();
             deleteLogItem = new List<ListViewItem>();

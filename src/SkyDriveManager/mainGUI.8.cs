@@ -15,6 +15,8 @@ namespace SkyDriveManager
         bool sortAccountNumAscending = true;
         bool sortAccountNameAscending = false;
         bool sortAccountUsedSizeAscending = false;
+        // Set when the list itself toggled a row's check box during the current press.
+        bool accountCheckToggledByList = false;
 
         #region 帳號清單
         private void initAccountPanel()
@@ -24,6 +26,8 @@ namespace SkyDriveManager
             myListView1.SelectedIndexChanged += new EventHandler(myListView1_SelectedIndexChanged);
             myListView1.ColumnClick += new ColumnClickEventHandler(myListView1_ColumnClick);
             myListView1.MouseClick += new MouseEventHandler(myListView1_MouseClick);
+            myListView1.MouseDown += new MouseEventHandler(myListView1_MouseDown);
+            myListView1.ItemCheck += new ItemCheckEventHandler(myListView1_ItemCheck);
             myListView2.RetrieveVirtualItem += new RetrieveVirtualItemEventHandler(myListView2_RetrieveVirtualItem);
 
             addAccountToolStripButton.Click += new EventHandler(addAccountToolStripButton_Click);
@@ -54,18 +58,51 @@ namespace SkyDriveManager
             e.Item = lvi;
         }
 
+        private void myListView1_MouseDown(object sender, MouseEventArgs e)
+        {
+            accountCheckToggledByList = false;
+        }
+
+        /// <summary>
+        /// Mono toggles a virtual row's check box by itself, reports it here and raises no
+        /// MouseClick for that press. The flag is set, not flipped, so the list writing back a
+        /// row's own value (RetrieveVirtualItem) changes nothing.
+        /// </summary>
+        private void myListView1_ItemCheck(object sender, ItemCheckEventArgs e)
+        {
+            if (e.Index < 0 || e.Index >= accountInstanceList.Count) return;
+            bool value = e.NewValue == CheckState.Checked;
+            if (accountInstanceList[e.Index].Check == value) return;
+            accountCheckToggledByList = true;
+            setAccountAutoLogin(e.Index, value);
+        }
+
         private void myListView1_MouseClick(object sender, MouseEventArgs e)
         {
+            if (accountCheckToggledByList)
+            {
+                accountCheckToggledByList = false;
+                return;
+            }
             ListViewItem selected = myListView1.GetItemAt(e.X, e.Y);
             if (selected != null && e.X < selected.Bounds.Left + 16)
             {
-                accountInstance a = accountInstanceList[selected.Index];
-                a.Check = !a.Check;
-                a.AutoLogin = a.Check;
-                accountInstanceItem[selected.Index] = a.getInItemFormat();
-                myListView1.Refresh();
-                saveAccounts();
+                setAccountAutoLogin(selected.Index, !accountInstanceList[selected.Index].Check);
             }
+        }
+
+        /// <summary>
+        /// The row's check box and its 自動登入 column show the account's auto-login flag; it is
+        /// saved at once.
+        /// </summary>
+        private void setAccountAutoLogin(int index, bool value)
+        {
+            accountInstance a = accountInstanceList[index];
+            a.Check = value;
+            a.AutoLogin = value;
+            accountInstanceItem[index] = a.getInItemFormat();
+            myListView1.Invalidate();
+            saveAccounts();
         }
 
         private void myListView1_SelectedIndexChanged(object sender, EventArgs e)
@@ -108,6 +145,9 @@ namespace SkyDriveManager
                 return;
             }
             reformAccountList();
+            // The highlighted rows stay by position, so another account now sits under them:
+            // the boxes and the log follow it, or 修改 would overwrite that account.
+            myListView1_SelectedIndexChanged(myListView1, EventArgs.Empty);
         }
 
         private void myListView2_RetrieveVirtualItem(object sender, RetrieveVirtualItemEventArgs e)
@@ -202,6 +242,10 @@ namespace SkyDriveManager
             {
                 temp.Add(index);
             }
+            temp.Sort();
+            // Cleared before any account leaves the list: Mono fetches the selected rows while
+            // clearing, and a row past the end of the shortened list throws.
+            myListView1.SelectedIndices.Clear();
             for (int i = temp.Count - 1; i >= 0; i--)
             {
                 int index = temp[i];
@@ -221,7 +265,6 @@ namespace SkyDriveManager
                     accountInstanceList.RemoveAt(index);
                 }
             }
-            myListView1.SelectedIndices.Clear();
             reformAccountList();
             saveAccounts();
         }

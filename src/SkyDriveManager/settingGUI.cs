@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
@@ -136,6 +137,23 @@ namespace SkyDriveManager
             n.Value = value;
         }
 
+        /// <summary>
+        /// The number typed in the box, kept within its range. Mono's NumericUpDown misses the first
+        /// edit of a box whose text it never had to change (a value equal to its start value 0,
+        /// such as retries or download mode) and then keeps the old Value, so the text is read here.
+        /// </summary>
+        private static int valueOf(NumericUpDown n)
+        {
+            decimal d;
+            if (decimal.TryParse(n.Text, NumberStyles.Number, CultureInfo.CurrentCulture, out d))
+            {
+                if (d < n.Minimum) d = n.Minimum;
+                if (d > n.Maximum) d = n.Maximum;
+                n.Value = d;
+            }
+            return (int)n.Value;
+        }
+
         private void updateEnabled()
         {
             autoSaveIntervalNumericUpDown.Enabled = autoSaveCheckBox.Checked;
@@ -183,25 +201,25 @@ namespace SkyDriveManager
         {
             config c = new config();
             c.DefaultDownloadDirectory = downloadDirectoryTextBox.Text;
-            c.DownloadMode = (int)downloadModeNumericUpDown.Value;
+            c.DownloadMode = valueOf(downloadModeNumericUpDown);
             c.AutoStart = autoStartCheckBox.Checked;
             c.AutoLogin = autoLoginCheckBox.Checked;
             c.AutoMoveCompleteUpload = autoMoveCompleteUploadCheckBox.Checked;
             c.AutoSave = autoSaveCheckBox.Checked;
-            c.AutoSaveInterval = (int)autoSaveIntervalNumericUpDown.Value;
+            c.AutoSaveInterval = valueOf(autoSaveIntervalNumericUpDown);
 
-            c.MaxTimeout = (int)maxTimeoutNumericUpDown.Value;
-            c.MaxRetry = (int)maxRetryNumericUpDown.Value;
-            c.RetryDelay = (int)retryDelayNumericUpDown.Value;
-            c.MaxDownloadBufferSize = (int)downloadBufferNumericUpDown.Value;
-            c.MaxUploadBufferSize = (int)uploadBufferNumericUpDown.Value;
+            c.MaxTimeout = valueOf(maxTimeoutNumericUpDown);
+            c.MaxRetry = valueOf(maxRetryNumericUpDown);
+            c.RetryDelay = valueOf(retryDelayNumericUpDown);
+            c.MaxDownloadBufferSize = valueOf(downloadBufferNumericUpDown);
+            c.MaxUploadBufferSize = valueOf(uploadBufferNumericUpDown);
 
-            c.MaxDownloadThread = (int)maxDownloadThreadNumericUpDown.Value;
-            c.MaxUploadThread = (int)maxUploadThreadNumericUpDown.Value;
+            c.MaxDownloadThread = valueOf(maxDownloadThreadNumericUpDown);
+            c.MaxUploadThread = valueOf(maxUploadThreadNumericUpDown);
             c.EachAccount = eachAccountCheckBox.Checked;
-            c.TotalMaxUploadThread = (int)totalMaxUploadThreadNumericUpDown.Value;
-            c.MaxLoginThread = (int)maxLoginThreadNumericUpDown.Value;
-            c.MaxDeleteThread = (int)maxDeleteThreadNumericUpDown.Value;
+            c.TotalMaxUploadThread = valueOf(totalMaxUploadThreadNumericUpDown);
+            c.MaxLoginThread = valueOf(maxLoginThreadNumericUpDown);
+            c.MaxDeleteThread = valueOf(maxDeleteThreadNumericUpDown);
 
             if (systemProxyRadioButton.Checked)
                 c.ProxyMode = 1;

@@ -123,13 +123,15 @@ namespace SkyDriveManager
             setManageControls(true);
         }
         /// <summary>
-        /// Folders come back under the tree node the command was started with (-1: top level).
+        /// A page lists the top folders and the folders along its own path as well, so each folder
+        /// goes under the node of the folder its link lies in (see findParentNodeID); folders of
+        /// unknown place go under the tree node the command was started with (-1: top level).
         /// </summary>
         private void ReturnFolderList(int parentNodeListID, List<folderInstance> list)
         {
             foreach (folderInstance fi in list)
             {
-                addTreeNode(parentNodeListID, fi.FolderState, fi.Name, fi.Url);
+                addTreeNode(findParentNodeID(fi.Url, parentNodeListID), fi.FolderState, fi.Name, fi.Url);
             }
         }
         private void ReturnFileList(List<fileInstance> list)
@@ -148,6 +150,11 @@ namespace SkyDriveManager
             myListView7.VirtualListSize = virtualFileInstanceList.Count;
             myListView7.Refresh();
         }
+        /// <summary>
+        /// The worker reports the page reached after the post, which carries the session's sa
+        /// value; the tree keeps the plain link the pages list. The folders below and the files
+        /// shown from the folder follow it to its new link.
+        /// </summary>
         private void RenameFolder(int nodeID, string newName, string newUrl)
         {
             TreeNode tn = findTreeNode(nodeID);
@@ -155,13 +162,51 @@ namespace SkyDriveManager
             {
                 return;
             }
+            // A refused name leaves the worker on the rename form instead of the renamed folder's
+            // page; the node then keeps its name and link.
+            if (newUrl == null || newUrl.IndexOf("/browse.aspx/") == -1)
+            {
+                ReportLogMessage(1, "错误: 重命名未被网站接受");
+                return;
+            }
             folderInstance fi = (folderInstance)tn.Tag;
+            string oldUrl = fi.Url;
+            newUrl = withoutSaValue(newUrl);
             fi.Name = newName;
             fi.Url = newUrl;
             tn.Text = newName;
+
+            List<TreeNode> subTree = new List<TreeNode>();
+            collectTreeNodes(tn, subTree);
+            foreach (TreeNode node in subTree)
+            {
+                folderInstance child = (folderInstance)node.Tag;
+                if (child.Url.StartsWith(oldUrl + "/"))
+                {
+                    child.Url = newUrl + child.Url.Substring(oldUrl.Length);
+                }
+            }
+            string oldFiles = oldUrl.Replace("/browse.aspx/", "/self.aspx/") + "/";
+            string newFiles = newUrl.Replace("/browse.aspx/", "/self.aspx/") + "/";
+            for (int i = 0; i < virtualFileInstanceList.Count; i++)
+            {
+                fileInstance file = virtualFileInstanceList[i];
+                if (file.Url.StartsWith(oldFiles))
+                {
+                    file.Url = newFiles + file.Url.Substring(oldFiles.Length);
+                    // The direct link names the old folder.
+                    file.RealUrl = null;
+                    rebuildFileItem(i);
+                }
+            }
+            if (myTreeView1.SelectedNode != null)
+            {
+                textBox2.Text = myTreeView1.SelectedNode.FullPath;
+            }
         }
         /// <summary>
-        /// Removes the node and every node below it from the tree and from treeNodeList.
+        /// Removes the node and every node below it from the tree and from treeNodeList, and the
+        /// files shown from those folders from the file list.
         /// </summary>
         private void DeleteFolder(int nodeID)
         {
@@ -178,9 +223,27 @@ namespace SkyDriveManager
                 if (((folderInstance)node.Tag).InstanceID == currentSelectedTreeNodeID)
                 {
                     currentSelectedTreeNodeID = -1;
+                    textBox2.Text = "";
                 }
             }
             tn.Remove();
+
+            string folderFiles = ((folderInstance)tn.Tag).Url.Replace("/browse.aspx/", "/self.aspx/") + "/";
+            bool removed = false;
+            for (int i = virtualFileInstanceList.Count - 1; i >= 0; i--)
+            {
+                if (virtualFileInstanceList[i].Url.StartsWith(folderFiles))
+                {
+                    virtualFileInstanceList.RemoveAt(i);
+                    virtualFileInstanceItemList.RemoveAt(i);
+                    removed = true;
+                }
+            }
+            if (removed)
+            {
+                myListView7.VirtualListSize = virtualFileInstanceList.Count;
+                myListView7.Refresh();
+            }
         }
         private void DeleteFile(string url)
         {
@@ -194,6 +257,10 @@ namespace SkyDriveManager
             myListView7.VirtualListSize = virtualFileInstanceList.Count;
             myListView7.Refresh();
         }
+        /// <summary>
+        /// As for folders, the new link is kept without the session's sa value. A direct link
+        /// fetched before names the old file, so it is dropped.
+        /// </summary>
         private void RenameFile(string oldUrl, string newName, string newUrl)
         {
             int index = findFileIndex(oldUrl);
@@ -202,7 +269,8 @@ namespace SkyDriveManager
                 return;
             }
             virtualFileInstanceList[index].FileName = newName;
-            virtualFileInstanceList[index].Url = newUrl;
+            virtualFileInstanceList[index].Url = withoutSaValue(newUrl);
+            virtualFileInstanceList[index].RealUrl = null;
             rebuildFileItem(index);
         }
         private void ReceiveRealLink(string url, string realUrl)
@@ -224,6 +292,9 @@ namespace SkyDriveManager
         private void comboBox1_DropDown(object sender, EventArgs e)
         {
             string chosen = comboBox1.Text;
+            // Mono raises DropDown for a click on an empty box without opening its list; the list
+            // is opened once it has items.
+            bool wasEmpty = comboBox1.Items.Count == 0 && Control.MouseButtons == MouseButtons.Left;
             comboBox1.Items.Clear();
             for (int i = 0; i < accountInstanceList.Count; i++)
             {
@@ -236,6 +307,10 @@ namespace SkyDriveManager
             if (index != -1)
             {
                 comboBox1.SelectedIndex = index;
+            }
+            if (wasEmpty && comboBox1.Items.Count > 0)
+            {
+                BeginInvoke(new MethodInvoker(delegate { comboBox1.DroppedDown = true; }));
             }
         }
         private void browseFolder()
@@ -573,6 +648,52 @@ namespace SkyDriveManager
                 }
             }
             return null;
+        }
+        /// <summary>
+        /// The node ID for a folder link ".../browse.aspx/a/b": -1 for a link right below
+        /// browse.aspx, else the node whose link is ".../browse.aspx/a", else defaultID.
+        /// </summary>
+        private int findParentNodeID(string url, int defaultID)
+        {
+            int marker = url.IndexOf("/browse.aspx/");
+            int slash = url.LastIndexOf('/');
+            if (marker == -1 || url.IndexOf('?') != -1)
+            {
+                return defaultID;
+            }
+            if (slash == marker + "/browse.aspx".Length)
+            {
+                return -1;
+            }
+            string parentUrl = url.Substring(0, slash);
+            for (int i = 0; i < treeNodeList.Count; i++)
+            {
+                folderInstance fi = (folderInstance)treeNodeList[i].Tag;
+                if (fi.Url == parentUrl)
+                {
+                    return fi.InstanceID;
+                }
+            }
+            return defaultID;
+        }
+        /// <summary>
+        /// A link without the "?sa=" or "&amp;sa=" value that the requests append for the account.
+        /// </summary>
+        private string withoutSaValue(string url)
+        {
+            if (url == null || manageAccount == null || string.IsNullOrEmpty(manageAccount.SaValue))
+            {
+                return url;
+            }
+            foreach (string separator in new string[] { "?", "&" })
+            {
+                string tail = separator + "sa=" + manageAccount.SaValue;
+                if (url.EndsWith(tail))
+                {
+                    return url.Substring(0, url.Length - tail.Length);
+                }
+            }
+            return url;
         }
         private void collectTreeNodes(TreeNode tn, List<TreeNode> list)
         {

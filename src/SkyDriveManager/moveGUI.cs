@@ -323,7 +323,7 @@ namespace SkyDriveManager
             newFolderTextBox.Enabled = !value;
             newFolderButton.Enabled = !value;
             okButton.Enabled = !value;
-            cancelButton.Enabled = !value;
+            // Cancel stays on: closing the dialog stops a running command (moveGUI_FormClosing).
             this.Cursor = value ? Cursors.WaitCursor : Cursors.Default;
         }
         #endregion

@@ -151,9 +151,13 @@ namespace SkyDriveManager
             {
                 if (updateDownloadList.Count == 1 && updateDownloadList[0].Url != links[0])
                 {
-                    // A new link means a new file; the worker fills the name again.
+                    // A new link means a new file; the worker fills the name and size again, and
+                    // the old file's size and progress are no longer shown for it.
                     updateDownloadList[0].Url = links[0];
                     updateDownloadList[0].FileName = "";
+                    updateDownloadList[0].TotalSize = 0;
+                    updateDownloadList[0].TotalCompleted = 0;
+                    updateDownloadList[0].TimeEstimate = 0;
                 }
                 foreach (downloadInstance di in updateDownloadList)
                 {

@@ -176,6 +176,10 @@ namespace SkyDriveManager
                     uploadInstance ui = new uploadInstance(file, fi.Name, label, account, 1, fi.Length);
                     ui.Description = description;
                     ui.UploadUrl = uploadUrl;
+                    // No links yet. They are compared when the queue is sorted by link, which
+                    // needs a string rather than null.
+                    ui.Url = "";
+                    ui.RealUrl = "";
                     list.Add(ui);
                 }
                 uploadList = list;

@@ -1310,10 +1310,13 @@ namespace SkyDriveManager
 
         /// <summary>
         /// Minimizing hides the window so that only the tray icon remains. Any other state is
-        /// remembered in prevState, which hideOrShow uses to restore the window.
+        /// remembered in prevState, which hideOrShow uses to restore the window. A hidden window
+        /// is left alone: Mono raises Resize, still minimized, while hideOrShow shows it again.
         /// </summary>
         private void mainGUI_Resize(object sender, EventArgs e)
         {
+            if (hide)
+                return;
             if (WindowState == FormWindowState.Minimized)
             {
                 ((Form)this).Hide();

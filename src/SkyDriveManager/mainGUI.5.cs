@@ -1288,12 +1288,16 @@ namespace SkyDriveManager
 
         /// <summary>
         /// Toggles the window between hidden and shown, keeping the hide flag in step. A window
-        /// that was hidden while minimized is restored to its last normal or maximized state.
+        /// that was hidden while minimized or maximized is restored to its last normal or maximized state.
         /// </summary>
         private void hideOrShow()
         {
             if (!hide)
             {
+                // Mono reports a window that the window manager maximized as Normal; its size tells,
+                // and hiding it drops the maximized state, which Show then has to set again.
+                if (Bounds.Contains(Screen.FromControl(this).WorkingArea))
+                    prevState = FormWindowState.Maximized;
                 ((Form)this).Hide();
                 hide = true;
             }
@@ -1301,7 +1305,7 @@ namespace SkyDriveManager
             {
                 ((Form)this).Show();
                 hide = false;
-                if (WindowState == FormWindowState.Minimized)
+                if (WindowState == FormWindowState.Minimized || prevState == FormWindowState.Maximized)
                 {
                     WindowState = prevState;
                 }

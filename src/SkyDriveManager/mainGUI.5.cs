@@ -136,7 +136,7 @@ namespace SkyDriveManager
         {
             ListView.SelectedIndexCollection sic = myListView5.SelectedIndices;
 
-            if (sic[0] > 0)
+            if (sic.Count > 0 && sic[0] > 0)
             {
                 for (int i = 0; i < sic.Count; i++)
                 {
@@ -164,7 +164,7 @@ namespace SkyDriveManager
         {
             ListView.SelectedIndexCollection sic = myListView3.SelectedIndices;
 
-            if (sic[0] > 0)
+            if (sic.Count > 0 && sic[0] > 0)
             {
                 for (int i = 0; i < sic.Count; i++)
                 {
@@ -186,7 +186,7 @@ namespace SkyDriveManager
         {
             ListView.SelectedIndexCollection sic = myListView9.SelectedIndices;
 
-            if (sic[0] > 0)
+            if (sic.Count > 0 && sic[0] > 0)
             {
                 for (int i = 0; i < sic.Count; i++)
                 {
@@ -210,7 +210,7 @@ namespace SkyDriveManager
         {
             ListView.SelectedIndexCollection sic = myListView1.SelectedIndices;
 
-            if (sic[0] > 0)
+            if (sic.Count > 0 && sic[0] > 0)
             {
                 for (int i = 0; i < sic.Count; i++)
                 {
@@ -236,7 +236,7 @@ namespace SkyDriveManager
         {
             ListView.SelectedIndexCollection sic = myListView11.SelectedIndices;
 
-            if (sic[0] > 0)
+            if (sic.Count > 0 && sic[0] > 0)
             {
                 for (int i = 0; i < sic.Count; i++)
                 {
@@ -292,7 +292,7 @@ namespace SkyDriveManager
 
             int count = sic.Count;
 
-            if (sic[0] > 0)
+            if (sic.Count > 0 && sic[0] > 0)
             {
 
                 int new_index = 0;
@@ -325,7 +325,7 @@ namespace SkyDriveManager
 
             int count = sic.Count;
 
-            if (sic[0] > 0)
+            if (sic.Count > 0 && sic[0] > 0)
             {
                 int new_index = 0;
 
@@ -352,7 +352,7 @@ namespace SkyDriveManager
 
             int count = sic.Count;
 
-            if (sic[0] > 0)
+            if (sic.Count > 0 && sic[0] > 0)
             {
                 int new_index = 0;
 
@@ -380,7 +380,7 @@ namespace SkyDriveManager
 
             int count = sic.Count;
 
-            if (sic[0] > 0)
+            if (sic.Count > 0 && sic[0] > 0)
             {
                 int new_index = 0;
 
@@ -411,7 +411,7 @@ namespace SkyDriveManager
 
             int count = sic.Count;
 
-            if (sic[0] > 0)
+            if (sic.Count > 0 && sic[0] > 0)
             {
                 int new_index = 0;
 
@@ -464,7 +464,7 @@ namespace SkyDriveManager
         {
             ListView.SelectedIndexCollection sic = myListView5.SelectedIndices;
 
-            if (sic[sic.Count - 1] < virtualDownloadItemList.Count - 1)
+            if (sic.Count > 0 && sic[sic.Count - 1] < virtualDownloadItemList.Count - 1)
             {
                 for (int i = sic.Count - 1; i >= 0; i--)
                 {
@@ -490,7 +490,7 @@ namespace SkyDriveManager
         {
             ListView.SelectedIndexCollection sic = myListView3.SelectedIndices;
 
-            if (sic[sic.Count - 1] < virtualUploadItemList.Count - 1)
+            if (sic.Count > 0 && sic[sic.Count - 1] < virtualUploadItemList.Count - 1)
             {
                 for (int i = sic.Count - 1; i >= 0; i--)
                 {
@@ -514,7 +514,7 @@ namespace SkyDriveManager
         {
             ListView.SelectedIndexCollection sic = myListView9.SelectedIndices;
 
-            if (sic[sic.Count - 1] < completedUploadedList.Count - 1)
+            if (sic.Count > 0 && sic[sic.Count - 1] < completedUploadedList.Count - 1)
             {
                 for (int i = sic.Count - 1; i >= 0; i--)
                 {
@@ -538,7 +538,7 @@ namespace SkyDriveManager
         {
             ListView.SelectedIndexCollection sic = myListView1.SelectedIndices;
 
-            if (sic[sic.Count - 1] < accountInstanceList.Count - 1)
+            if (sic.Count > 0 && sic[sic.Count - 1] < accountInstanceList.Count - 1)
             {
                 for (int i = sic.Count - 1; i >= 0; i--)
                 {
@@ -565,7 +565,7 @@ namespace SkyDriveManager
         {
             ListView.SelectedIndexCollection sic = myListView11.SelectedIndices;
 
-            if (sic[sic.Count - 1] < virtualDeleteItemList.Count - 1)
+            if (sic.Count > 0 && sic[sic.Count - 1] < virtualDeleteItemList.Count - 1)
             {
                 for (int i = sic.Count - 1; i >= 0; i--)
                 {
@@ -615,7 +615,7 @@ namespace SkyDriveManager
             ListView.SelectedIndexCollection sic = myListView5.SelectedIndices;
             int count = sic.Count;
 
-            if (sic[sic.Count - 1] < virtualDownloadItemList.Count - 1)
+            if (sic.Count > 0 && sic[sic.Count - 1] < virtualDownloadItemList.Count - 1)
             {
                 int new_index = 0;
                 for (int i = count - 1; i >= 0; i--)
@@ -646,7 +646,7 @@ namespace SkyDriveManager
             ListView.SelectedIndexCollection sic = myListView3.SelectedIndices;
             int count = sic.Count;
 
-            if (sic[sic.Count - 1] < virtualUploadItemList.Count - 1)
+            if (sic.Count > 0 && sic[sic.Count - 1] < virtualUploadItemList.Count - 1)
             {
                 int new_index = 0;
                 for (int i = count - 1; i >= 0; i--)
@@ -672,7 +672,7 @@ namespace SkyDriveManager
             ListView.SelectedIndexCollection sic = myListView9.SelectedIndices;
             int count = sic.Count;
 
-            if (sic[sic.Count - 1] < completedUploadedList.Count - 1)
+            if (sic.Count > 0 && sic[sic.Count - 1] < completedUploadedList.Count - 1)
             {
                 int new_index = 0;
                 for (int i = count - 1; i >= 0; i--)
@@ -698,7 +698,7 @@ namespace SkyDriveManager
             ListView.SelectedIndexCollection sic = myListView1.SelectedIndices;
             int count = sic.Count;
 
-            if (sic[sic.Count - 1] < accountInstanceList.Count - 1)
+            if (sic.Count > 0 && sic[sic.Count - 1] < accountInstanceList.Count - 1)
             {
                 int new_index = 0;
                 for (int i = count - 1; i >= 0; i--)
@@ -728,7 +728,7 @@ namespace SkyDriveManager
             ListView.SelectedIndexCollection sic = myListView11.SelectedIndices;
             int count = sic.Count;
 
-            if (sic[sic.Count - 1] < virtualDeleteItemList.Count - 1)
+            if (sic.Count > 0 && sic[sic.Count - 1] < virtualDeleteItemList.Count - 1)
             {
                 int new_index = 0;
                 for (int i = count - 1; i >= 0; i--)

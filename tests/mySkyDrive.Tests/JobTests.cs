@@ -41,6 +41,13 @@ namespace mySkyDrive.Tests
             uploadInstance two = new uploadInstance(Path.Combine(dir, "two.bin"), "two.bin", "", "alice", 1, 3000);
             two.UploadUrl = Window.Drive(alice) + "/browse.aspx/docs";
             List<uploadInstance> queue = Window.Get<List<uploadInstance>>(gui, "virtualUploadItemList");
+            // The move and clear-log commands on the focused, still empty queue do nothing.
+            Window.Get<TabControl>(gui, "tabControl1").SelectedIndex = 1;
+            Window.Get<ListView>(gui, "myListView3").Focus();
+            Assert.True(Window.Get<ListView>(gui, "myListView3").Focused);
+            foreach (string move in new[] { "moveUpItems", "moveTopItems", "moveDownItems", "moveButtomItems" }) Window.Call(gui, move);
+            Window.Get<ListView>(gui, "myListView4").Focus();
+            Window.Call(gui, "deleteToolStripMenuItem_Click", null, null);
             queue.Add(one);
             queue.Add(two);
             Window.Get<ListView>(gui, "myListView3").VirtualListSize += 2;

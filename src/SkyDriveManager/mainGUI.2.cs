@@ -289,10 +289,9 @@ namespace SkyDriveManager
                         {
                             if (accountInstanceList[accountIndex].UploadCount >= _config.MaxUploadThread)
                             {
-                                // This is break, not continue, so the scan stops at the first
-                                // queued job whose account is full, and queued jobs for other
-                                // accounts further down wait for the next tick.
-                                break;
+                                // Only this account is full; queued jobs of other accounts
+                                // further down may still start.
+                                continue;
                             }
                             else
                             {

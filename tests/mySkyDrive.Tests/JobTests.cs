@@ -70,6 +70,39 @@ namespace mySkyDrive.Tests
         }
 
         [Fact]
+        public void AFullAccountLeavesQueuedUploadsOfOtherAccountsFreeToStart()
+        {
+            Window.Clean();
+            mainGUI gui = Window.Open(standIn);
+            config c = Window.Get<config>(gui, "_config");
+            c.EachAccount = true;
+            c.MaxUploadThread = 1;
+            c.TotalMaxUploadThread = 5;
+            accountInstance alice = Window.AddAccount(gui, "alice", "secret");
+            accountInstance bob = Window.AddAccount(gui, "bob", "hunter2");
+            Assert.True(Window.SignIn(gui, bob));
+            // alice is signed in and already runs one upload, her limit.
+            alice.Status = 2;
+            alice.UploadCount = 1;
+            string file = Path.Combine(Path.GetTempPath(), "full-" + System.Guid.NewGuid().ToString("N") + ".bin");
+            File.WriteAllBytes(file, Bytes(2000, 5));
+            uploadInstance hers = new uploadInstance(file, "a.bin", "", "alice", 1, 2000);
+            uploadInstance his = new uploadInstance(file, "b.bin", "", "bob", 1, 2000);
+            his.InstanceID = 1;
+            Window.Set(gui, "uploadObjectCounter", 2);
+            Window.Get<List<uploadInstance>>(gui, "virtualUploadItemList").AddRange(new[] { hers, his });
+            Window.Get<ListView>(gui, "myListView3").VirtualListSize += 2;
+
+            Window.Call(gui, "checkUploadPanel");
+            Assert.Equal(1, hers.Status);
+            Assert.NotEqual(1, his.Status);
+            Assert.True(Window.WaitFor(() => his.Status > 2));
+            Assert.Equal(3, his.Status);
+            gui.Close();
+            Window.Clean();
+        }
+
+        [Fact]
         public void PageLinkDownloadsTheStoredBytesAndAMissingFileFailsWithItsReason()
         {
             Window.Clean();

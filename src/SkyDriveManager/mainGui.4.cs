@@ -326,10 +326,21 @@ namespace SkyDriveManager
             // lists parallel. This frees a slot for checkDeletePanel.
             for (int i = 0; i < deleteWorkerThreadList.Count; i++)
             {
-                if (deleteWorkerThreadList[i].Name == virtualDeleteItemList[index].Url)
+                if (_deleteWorkerList[i].mDeleteInstance == virtualDeleteItemList[index])
                 {
                     deleteWorkerThreadList.RemoveAt(i);
                     _deleteWorkerList.RemoveAt(i);
+                    break;
+                }
+            }
+            // startDelete raised the account's UploadCount, which the per-account upload limit
+            // reads; it is lowered again here, as UploadCompleted does.
+            for (int i = 0; i < accountInstanceList.Count; i++)
+            {
+                if (accountInstanceList[i].UserAccount == virtualDeleteItemList[index].UploadAccount)
+                {
+                    accountInstanceList[i].UploadCount -= 1;
+                    break;
                 }
             }
 

@@ -173,6 +173,8 @@ namespace mySkyDrive.Tests
 
             Assert.True(Window.WaitFor(() => job.Status > 2 && stranger.Status > 2));
             Assert.Equal((int)UploadStatus.成功, job.Status);
+            // A finished delete no longer counts against the account's upload limit.
+            Assert.Equal(0, alice.UploadCount);
             Assert.False(File.Exists(stored));
             Assert.True(alice.UsedSize < usedBefore);
             Assert.Equal((int)UploadStatus.失敗, stranger.Status);

@@ -184,6 +184,13 @@ namespace SkyDriveManager
 				}
 				fileName = Path.GetFileName(mUploadInstance.FilePath);
 				fileLinkUrl = getString(@"<title>" + Regex.Escape(fileName) + "</title>[^<]+<link>(http://.+?.skydrive.live.com/self.aspx[^<]+)</link>", true);
+				// The file is uploaded even when the feed does not list it yet; only its links are missing.
+				if (string.IsNullOrEmpty(fileLinkUrl))
+				{
+					OnReportMessage(1, "上传完成, 但找不到文件连结");
+					OnUploadCompleted(true);
+					return;
+				}
 
 				dontEscape = true;
 				if (!GetHtml(fileLinkUrl, "GET"))

@@ -534,15 +534,15 @@ namespace SkyDriveManager
                     
                     #region 刪除工作
                     // Worker threads and workers are kept in two parallel lists matched by index,
-                    // so both must be removed at the same position together. Threads are matched
-                    // to jobs by thread name, which is the job's Url, so two jobs with the same
-                    // Url both match here.
+                    // so both must be removed at the same position together. Only this job's own
+                    // worker is removed, as another job with the same Url has a thread of that name.
                     for (int counter = 0; counter < downloadWorkerThreadList.Count; counter++)
                     {
-                        if (downloadWorkerThreadList[counter].Name == virtualDownloadItemList[updateIndex].Url)
+                        if (_downloadWorkerList[counter].mDownloadInstance == virtualDownloadItemList[updateIndex])
                         {
                             downloadWorkerThreadList.RemoveAt(counter);
                             _downloadWorkerList.RemoveAt(counter);
+                            break;
                         }
                     }
                     #endregion

@@ -635,14 +635,15 @@ namespace SkyDriveManager
                     processing = true;
                     // The worker threads and _uploadWorkerList are matched by position, so a
                     // removal at index i in one must be made at the same index in the other to
-                    // keep them paired. A thread belongs to this upload when its Name equals the
-                    // upload's FilePath.
+                    // keep them paired. Only this upload's own worker is removed, as another upload
+                    // of the same FilePath has a thread of the same Name.
                     for (int i = 0; i < uploadWorkerThreadList.Count; i++)
                     {
-                        if (uploadWorkerThreadList[i].Name == virtualUploadItemList[itemIndex].FilePath)
+                        if (_uploadWorkerList[i].mUploadInstance == virtualUploadItemList[itemIndex])
                         {
                             uploadWorkerThreadList.RemoveAt(i);
                             _uploadWorkerList.RemoveAt(i);
+                            break;
                         }
                     }
                     // An upload marked Delete is dropped from the queue when its worker ends. The

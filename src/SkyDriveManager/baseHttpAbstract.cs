@@ -1817,7 +1817,7 @@ namespace SkyDriveManager
         public String padPasswd(int lengthOfPasswd)
         {
             String xPass = "IfYouAreReadingThisYouHaveTooMuchFreeTime";
-            return xPass.Substring(0, xPass.Length - mAccountInstance.UserPassword.Length);
+            return xPass.Substring(0, xPass.Length - lengthOfPasswd);
         }       	
 
         public double usedSize = 0;
@@ -1924,7 +1924,7 @@ namespace SkyDriveManager
                 {
                     string oriStr = mc[i].Value.Replace(headMatch, "").Replace(tailMatch, "");
                     String fileName = HttpUtility.UrlDecode(oriStr.Substring(oriStr.LastIndexOf("/"), oriStr.Length - oriStr.LastIndexOf("/")));
-                    if (fileName.IndexOf(".") > -1 & fileName.Substring(0, 2) != "/.")
+                    if (fileName.IndexOf(".") > -1 && fileName.Substring(0, 2) != "/.")
                     {                        
                         fileNameList.Add(fileName.Replace("/", ""));                        
                         fileLinkList.Add(oriStr);

@@ -88,9 +88,8 @@ namespace SkyDriveManager
             }
             // FileMode.Create truncates an existing file, so a failure part-way through Save can
             // leave the file incomplete.
-            FileStream fs = new FileStream(uploadQueuePath, FileMode.Create);
-            xmlDoc.Save(fs);
-            fs.Close();
+            using (FileStream fs = new FileStream(uploadQueuePath, FileMode.Create))
+                xmlDoc.Save(fs);
             statusLabel.Text = "";
             savingUploadQueue = false;
         }
@@ -844,9 +843,8 @@ namespace SkyDriveManager
 
                 xmlDoc.DocumentElement.AppendChild(job);
             }
-            FileStream fs = new FileStream(completedUploadQueuePath, FileMode.Create);
-            xmlDoc.Save(fs);
-            fs.Close();
+            using (FileStream fs = new FileStream(completedUploadQueuePath, FileMode.Create))
+                xmlDoc.Save(fs);
             statusLabel.Text = "";
             savingCompletedUploadQueue = false;
         }

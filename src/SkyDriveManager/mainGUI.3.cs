@@ -32,6 +32,7 @@ namespace SkyDriveManager
         {
             if (disposing && (components != null))
             {
+                components.Dispose();
             }
             base.Dispose( disposing );
         }

@@ -628,9 +628,8 @@ namespace SkyDriveManager
             }
             // FileMode.Create truncates any existing queue file, so the saved XML always holds
             // exactly the jobs now in the list and nothing left over from a longer earlier queue.
-            FileStream stream = new FileStream(downloadQueuePath, FileMode.Create);
-            downloadQueue.Save(stream);
-            stream.Close();
+            using (FileStream stream = new FileStream(downloadQueuePath, FileMode.Create))
+                downloadQueue.Save(stream);
 
             statusLabel.Text = "";
             savingDownloadQueue = false;

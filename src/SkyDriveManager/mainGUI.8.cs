@@ -470,9 +470,8 @@ namespace SkyDriveManager
                 account.AppendChild(session);
                 xmlDoc.DocumentElement.AppendChild(account);
             }
-            FileStream fs = new FileStream(accountPath, FileMode.Create);
-            xmlDoc.Save(fs);
-            fs.Close();
+            using (FileStream fs = new FileStream(accountPath, FileMode.Create))
+                xmlDoc.Save(fs);
         }
 
         private void loadAccounts()

@@ -401,9 +401,8 @@ namespace SkyDriveManager
                 xmldoc.DocumentElement.AppendChild(job);
             }
 
-            FileStream writer = new FileStream(deleteQueuePath, FileMode.Create);
-            xmldoc.Save(writer);
-            writer.Close();
+            using (FileStream writer = new FileStream(deleteQueuePath, FileMode.Create))
+                xmldoc.Save(writer);
 
             statusLabel.Text = "";
             savingDeleteQueue = false;

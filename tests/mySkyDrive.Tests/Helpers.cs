@@ -69,6 +69,10 @@ namespace mySkyDrive.Tests
     {
         static readonly string[] savedFiles = { "config.dat", "account.xml", "uploadQueue.xml", "completedUploadQueue.xml", "downloadQueue.xml", "deleteQueue.xml" };
 
+        // Under Mono every new control puts its own synchronization context in place of xunit's,
+        // and xunit's next step can then wait for a message loop that no longer runs.
+        static Window() { WindowsFormsSynchronizationContext.AutoInstall = false; }
+
         public static string Beside(string name) { return AppDomain.CurrentDomain.BaseDirectory + name; }
 
         /// <summary>

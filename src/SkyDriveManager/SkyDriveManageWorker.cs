@@ -85,51 +85,51 @@ namespace SkyDriveManager
         public void exec() {
             string execString = execCommand.Substring(0, execCommand.IndexOf(" "));
             execCommand = execCommand.Substring(execCommand.IndexOf(" ") + 1);
-            bool boolean = false;
+            bool success = false;
             if (execString.ToLower().Equals("browse")) {
-                boolean = browseFolder();
+                success = browseFolder();
             }
             else if (execString.ToLower().Equals("mkdir")) {
-                boolean = makeDirectory();
+                success = makeDirectory();
             }
             else if (execString.ToLower().Equals("renamefolder")) {
-                boolean = renameOldFolder();
+                success = renameOldFolder();
             }
             else if (execString.ToLower().Equals("deletefolder")) {
-                boolean = deleteOldFolder();
+                success = deleteOldFolder();
             }
             else if (execString.ToLower().Equals("deletefile")) {
-                boolean = deleteOldFile();
+                success = deleteOldFile();
             }
             else if (execString.ToLower().Equals("renamefile")) {
-                boolean = renameOldFile();
+                success = renameOldFile();
             }
             else if (execString.ToLower().Equals("showmove")) {
-                boolean = showMoveFolder();
+                success = showMoveFolder();
             }
             else if (execString.ToLower().Equals("movefolder")) {
-                boolean = moveFolder();
+                success = moveFolder();
             }
             else if (execString.ToLower().Equals("newmovefolder")) {
-                boolean = newMoveFolder();
+                success = newMoveFolder();
             }
             else if (execString.ToLower().Equals("showmovefile")) {
-                boolean = showMoveFile();
+                success = showMoveFile();
             }
             else if (execString.ToLower().Equals("movefile")) {
-                boolean = moveFile();
+                success = moveFile();
             }
             else if (execString.ToLower().Equals("showcopyfile")) {
-                boolean = showCopyFile();
+                success = showCopyFile();
             }
             else if (execString.ToLower().Equals("copyfile")) {
-                boolean = copyFile();
+                success = copyFile();
             }
             else if (execString.ToLower().Equals("getreallink")) {
-                boolean = getRealLink();
+                success = getRealLink();
             }
 
-            if (!boolean) {
+            if (!success) {
                 OnProcessComplete(false);
             }
             else {
@@ -184,12 +184,12 @@ namespace SkyDriveManager
             getFileList();
             List<fileInstance> fileReturnList = new List<fileInstance>();
             // Files are numbered by their position in the page, starting at 0.
-            int iii = 0;
+            int fileIndex = 0;
             for (int i = 0; i < fileLinkList.Count; ++i)
             {
-                fileInstance fi = new fileInstance(iii,decodeString(fileNameList[i]), fileLinkList[i]);
+                fileInstance fi = new fileInstance(fileIndex,decodeString(fileNameList[i]), fileLinkList[i]);
                 fileReturnList.Add(fi);
-                iii++;
+                fileIndex++;
             }
             OnReturnFileList(fileReturnList);
 

@@ -206,8 +206,6 @@ namespace SkyDriveManager
             string folderName = execCommand.Substring(0, execCommand.LastIndexOf(" "));
             string nowLink = execCommand.Substring(execCommand.LastIndexOf(" ")+1);
 
-            string nowLink1 = nowLink;
-
             string urlString = nowLink;
             bool isGeneral = true;
             // Inside a folder the browse page maps to its own new-folder page and posts only the
@@ -218,7 +216,7 @@ namespace SkyDriveManager
                 isGeneral = false;
             }
             else {
-                urlString = nowLink1.Substring(0, nowLink1.LastIndexOf("/")+1) + "newlivefolder.aspx?ct=skydrive";
+                urlString = nowLink.Substring(0, nowLink.LastIndexOf("/")+1) + "newlivefolder.aspx?ct=skydrive";
             }
 
             referer = urlString;
@@ -252,7 +250,7 @@ namespace SkyDriveManager
             }
 
             // After creating, the parent folder is browsed again so the tree shows the new child.
-            execCommand = nowLink1;
+            execCommand = nowLink;
             return browseFolder();
         }
 
@@ -266,9 +264,7 @@ namespace SkyDriveManager
         private bool renameOldFolder() {
             string newFolderName = execCommand.Substring(0, execCommand.LastIndexOf(" "));
             string nowLink = execCommand.Substring(execCommand.LastIndexOf(" ") + 1);
-            string urlString = nowLink;
-
-            urlString = urlString.Replace("/browse.aspx/", "/rename.aspx/");
+            string urlString = nowLink.Replace("/browse.aspx/", "/rename.aspx/");
 
             referer = urlString;
             if (!GetHtml(urlString, "GET")) {
@@ -305,8 +301,7 @@ namespace SkyDriveManager
         /// Argument is the URL of the folder page itself, whose form carries the delete verb.
         /// </summary>
         private bool deleteOldFolder() {
-            string nowLink = execCommand;
-            string urlString = nowLink;
+            string urlString = execCommand;
             referer = urlString;
             if (!GetHtml(urlString, "GET")) {
                 return false;

@@ -655,7 +655,7 @@ namespace SkyDriveManager
         /// </summary>
         private bool moveFile() {
             string nowLink = execCommand;
-            string urlString = nowLink.Substring(0, nowLink.IndexOf("?")+1-1);
+            string targetPath = nowLink.Substring(0, nowLink.IndexOf("?"));
 
             for (int i = 0; i < removeOrCopyFileList.Count; i++ ) {
                 string link = removeOrCopyFileList[i];
@@ -680,10 +680,9 @@ namespace SkyDriveManager
                     return false;
                 }
 
-                string urlString2 = currentUrl.Substring(currentUrl.IndexOf("?"));
-                string urlString3 = urlString + urlString2;
+                string targetUrl = targetPath + currentUrl.Substring(currentUrl.IndexOf("?"));
 
-                if (!GetHtml(urlString3, "GET")) {
+                if (!GetHtml(targetUrl, "GET")) {
                     return false;
                 }
 
@@ -703,7 +702,7 @@ namespace SkyDriveManager
 
                 postData = __VIEWSTATE + canary + nowString;
 
-                if (!GetHtml(urlString3, "POST"))
+                if (!GetHtml(targetUrl, "POST"))
                 {
                     return false;
                 }
@@ -769,7 +768,7 @@ namespace SkyDriveManager
         /// </summary>
         private bool copyFile() {
             string nowLink = execCommand;
-            string urlString = nowLink.Substring(0, nowLink.IndexOf("?") + 1 - 1);
+            string targetPath = nowLink.Substring(0, nowLink.IndexOf("?"));
 
             for (int i = 0; i < removeOrCopyFileList.Count; i++) {
                 string link = removeOrCopyFileList[i];
@@ -786,10 +785,9 @@ namespace SkyDriveManager
                     return false;
                 }
 
-                string urlString2 = currentUrl.Substring(currentUrl.IndexOf("?"));
-                string urlString3 = urlString + urlString2;
+                string targetUrl = targetPath + currentUrl.Substring(currentUrl.IndexOf("?"));
 
-                if (!GetHtml(urlString3, "GET")) {
+                if (!GetHtml(targetUrl, "GET")) {
                     return false;
                 }
 
@@ -807,7 +805,7 @@ namespace SkyDriveManager
 
                 postData = __VIEWSTATE + canary + nowString;
 
-                if (!GetHtml(urlString3, "POST")) {
+                if (!GetHtml(targetUrl, "POST")) {
                     return false;
                 }
             }

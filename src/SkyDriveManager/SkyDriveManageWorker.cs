@@ -16,7 +16,7 @@ namespace SkyDriveManager
         /// URLs of the files to move or copy, filled by setFileList before exec runs a movefile or
         /// copyfile command.
         /// </summary>
-        private List<string> removeOrCopyFileList = new List<string>();
+        private List<string> moveOrCopyFileList = new List<string>();
 
         #region class function
         /// <summary>
@@ -645,8 +645,8 @@ namespace SkyDriveManager
         #endregion
 
         #region Move File
-        public void setFileList(List<string> _removeOrCopyFileList) {
-            removeOrCopyFileList = _removeOrCopyFileList;
+        public void setFileList(List<string> _moveOrCopyFileList) {
+            moveOrCopyFileList = _moveOrCopyFileList;
         }
 
         /// <summary>
@@ -657,8 +657,8 @@ namespace SkyDriveManager
             string nowLink = execCommand;
             string targetPath = nowLink.Substring(0, nowLink.IndexOf("?"));
 
-            for (int i = 0; i < removeOrCopyFileList.Count; i++ ) {
-                string link = removeOrCopyFileList[i];
+            for (int i = 0; i < moveOrCopyFileList.Count; i++ ) {
+                string link = moveOrCopyFileList[i];
 
                 if (!GetHtml(link, "GET"))
                 {
@@ -708,7 +708,7 @@ namespace SkyDriveManager
                 }
 
                 // The file is dropped from the list shown once its move has been posted.
-                OnDeleteFile(removeOrCopyFileList[i]);
+                OnDeleteFile(moveOrCopyFileList[i]);
             }
 
             OnActionComplete(true, true);
@@ -770,8 +770,8 @@ namespace SkyDriveManager
             string nowLink = execCommand;
             string targetPath = nowLink.Substring(0, nowLink.IndexOf("?"));
 
-            for (int i = 0; i < removeOrCopyFileList.Count; i++) {
-                string link = removeOrCopyFileList[i];
+            for (int i = 0; i < moveOrCopyFileList.Count; i++) {
+                string link = moveOrCopyFileList[i];
 
                 if (!GetHtml(link, "GET")) {
                     return false;

@@ -70,7 +70,7 @@ namespace SkyDriveManager
             List<deleteInstance> list = new List<deleteInstance>();
             foreach (string link in links)
             {
-                list.Add(new deleteInstance(getFileName(link), account, 1, link));
+                list.Add(new deleteInstance(getFileName(link), account, (int)UploadStatus.等待中, link));
             }
             deleteInstanceList = list;
             this.DialogResult = DialogResult.OK;

@@ -141,7 +141,7 @@ namespace SkyDriveManager
                 List<downloadInstance> list = new List<downloadInstance>();
                 foreach (string link in links)
                 {
-                    downloadInstance di = new downloadInstance(link, "", label, saveDirectory, 1);
+                    downloadInstance di = new downloadInstance(link, "", label, saveDirectory, (int)downloadInstance.STATE.WAITING_FOR_START);
                     di.Description = description;
                     list.Add(di);
                 }

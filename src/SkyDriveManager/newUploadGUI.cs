@@ -173,7 +173,7 @@ namespace SkyDriveManager
                 foreach (string file in fileListBox.Items)
                 {
                     FileInfo fi = new FileInfo(file);
-                    uploadInstance ui = new uploadInstance(file, fi.Name, label, account, 1, fi.Length);
+                    uploadInstance ui = new uploadInstance(file, fi.Name, label, account, (int)uploadInstance.STATE.WAITING_FOR_START, fi.Length);
                     ui.Description = description;
                     ui.UploadUrl = uploadUrl;
                     // No links yet. They are compared when the queue is sorted by link, which

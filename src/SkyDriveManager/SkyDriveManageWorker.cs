@@ -728,23 +728,23 @@ namespace SkyDriveManager
                 return false;
             }
 
-            string moveUrl;
+            string copyUrl;
             if (nowLink.IndexOf("self.aspx") != -1) {
-                moveUrl = decodeString(getString("id=\"copy\" href=\"([^\"]+)\""));
-                if (string.IsNullOrEmpty(moveUrl)) {
+                copyUrl = decodeString(getString("id=\"copy\" href=\"([^\"]+)\""));
+                if (string.IsNullOrEmpty(copyUrl)) {
                     OnReportMessage(1, "错误: 找不到复制连结");
                     return false;
                 }
-                if (!GetHtml(moveUrl, "GET")) {
+                if (!GetHtml(copyUrl, "GET")) {
                     return false;
                 }
             }
             else {
-                moveUrl = nowLink;
+                copyUrl = nowLink;
             }
 
             if (_htmlContent.IndexOf("overflowEllipsis\" href=\"javascript:linkAction") != -1) {
-                OnAddTopItem(moveUrl);
+                OnAddTopItem(copyUrl);
             }
 
             //get directory
@@ -776,12 +776,12 @@ namespace SkyDriveManager
                 if (!GetHtml(link, "GET")) {
                     return false;
                 }
-                string moveUrl = decodeString(getString("id=\"copy\" href=\"([^\"]+)\""));
-                if (string.IsNullOrEmpty(moveUrl)) {
+                string copyUrl = decodeString(getString("id=\"copy\" href=\"([^\"]+)\""));
+                if (string.IsNullOrEmpty(copyUrl)) {
                     OnReportMessage(1, "错误: 找不到移动连结");
                     return false;
                 }
-                if (!GetHtml(moveUrl, "GET")) {
+                if (!GetHtml(copyUrl, "GET")) {
                     return false;
                 }
 

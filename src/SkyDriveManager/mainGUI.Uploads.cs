@@ -67,8 +67,8 @@ namespace SkyDriveManager
                 // Jobs that were queued (1) or uploading (2) are written back as waiting (0), so a
                 // restart never resumes a half-sent upload or auto-starts a queued one; the user
                 // must start them again.
-                if (state == 1 || state == 2)
-                    state = 0;
+                if (state == (int)uploadInstance.STATE.WAITING_FOR_START || state == (int)uploadInstance.STATE.WORKING)
+                    state = (int)uploadInstance.STATE.FORBIDDEN;
                 jobState.InnerText = state.ToString();
 
                 job.AppendChild(jobLocation);
@@ -198,7 +198,7 @@ namespace SkyDriveManager
             // either breaks with an account or returns.
             if (currentAccount == null)
             {
-                virtualUploadItemList[index].Status = 4;
+                virtualUploadItemList[index].Status = (int)uploadInstance.STATE.ERROR;
                 virtualUploadItemList[index].addEvent(1, "账号不存在, 请检查账号列表");
                 return;
             }
@@ -211,7 +211,7 @@ namespace SkyDriveManager
             _returnCookieSession = new returnCookieSession(ReturnCookieSession);
             // The job is marked uploading before the thread starts, so the next checkUploadPanel
             // pass cannot pick the same row again.
-            virtualUploadItemList[index].Status = 2;
+            virtualUploadItemList[index].Status = (int)uploadInstance.STATE.WORKING;
             DateTime now = DateTime.Now;
             string format = "yyyy-MM-dd HH:mm:ss";
             virtualUploadItemList[index].StartTime = now.ToString(format);
@@ -239,7 +239,7 @@ namespace SkyDriveManager
             double currentTotal = 0;
             foreach (uploadInstance item in virtualUploadItemList)
             {
-                if (item.Status == 2)
+                if (item.Status == (int)uploadInstance.STATE.WORKING)
                 {
                     // Only rows in uploading state (2) count toward the total speed; the figure in
                     // brackets is the number of live worker threads.
@@ -266,7 +266,7 @@ namespace SkyDriveManager
                     {
                         break;
                     }
-                    else if (virtualUploadItemList[i].Status == 1)
+                    else if (virtualUploadItemList[i].Status == (int)uploadInstance.STATE.WAITING_FOR_START)
                     {
                         //check if account upload thread is full
                         string account = virtualUploadItemList[i].UploadAccount;
@@ -297,7 +297,7 @@ namespace SkyDriveManager
                                 // Status is checked again because startUpload may have run for an
                                 // earlier row this pass. A repeat check keeps a row from being
                                 // started twice if its status changed.
-                                if (virtualUploadItemList[i].Status == 1)
+                                if (virtualUploadItemList[i].Status == (int)uploadInstance.STATE.WAITING_FOR_START)
                                     startUpload(i);
                             }
                         }
@@ -309,7 +309,7 @@ namespace SkyDriveManager
                     {
                         break;
                     }
-                    else if (virtualUploadItemList[i].Status == 1)
+                    else if (virtualUploadItemList[i].Status == (int)uploadInstance.STATE.WAITING_FOR_START)
                         startUpload(i);
                 }
             }
@@ -369,10 +369,10 @@ namespace SkyDriveManager
             {
                 // Only waiting (0) and failed/stopped (4) jobs are queued; finished jobs (3) are
                 // left as they are.
-                if (virtualUploadItemList[item].Status != 1 &&
-                    virtualUploadItemList[item].Status != 2 &&
-                    virtualUploadItemList[item].Status != 3)
-                    virtualUploadItemList[item].Status = 1;
+                if (virtualUploadItemList[item].Status != (int)uploadInstance.STATE.WAITING_FOR_START &&
+                    virtualUploadItemList[item].Status != (int)uploadInstance.STATE.WORKING &&
+                    virtualUploadItemList[item].Status != (int)uploadInstance.STATE.COMPLETED)
+                    virtualUploadItemList[item].Status = (int)uploadInstance.STATE.WAITING_FOR_START;
             }
         }
         
@@ -382,9 +382,9 @@ namespace SkyDriveManager
             {
                 // Unlike startUp, this also queues finished jobs (3) so they upload again; only
                 // queued and running jobs are skipped.
-                if (virtualUploadItemList[item].Status != 1 &&
-                    virtualUploadItemList[item].Status != 2)
-                    virtualUploadItemList[item].Status = 1;
+                if (virtualUploadItemList[item].Status != (int)uploadInstance.STATE.WAITING_FOR_START &&
+                    virtualUploadItemList[item].Status != (int)uploadInstance.STATE.WORKING)
+                    virtualUploadItemList[item].Status = (int)uploadInstance.STATE.WAITING_FOR_START;
             }
         }
 
@@ -396,7 +396,7 @@ namespace SkyDriveManager
                 int index = collection[i];
                 // A running job is only asked to stop; the worker changes its status. A queued job
                 // goes straight back to waiting.
-                if (virtualUploadItemList[index].Status == 2)
+                if (virtualUploadItemList[index].Status == (int)uploadInstance.STATE.WORKING)
                 {
                     for (int j = 0; j < uploadWorkerThreadList.Count; j++)
                     {
@@ -406,9 +406,9 @@ namespace SkyDriveManager
                         }
                     }
                 }
-                else if (virtualUploadItemList[index].Status == 1)
+                else if (virtualUploadItemList[index].Status == (int)uploadInstance.STATE.WAITING_FOR_START)
                 {
-                    virtualUploadItemList[index].Status = 0;
+                    virtualUploadItemList[index].Status = (int)uploadInstance.STATE.FORBIDDEN;
                 }
             }
         }
@@ -440,7 +440,7 @@ namespace SkyDriveManager
                 // A running upload is not removed here. It is flagged Delete and asked to stop,
                 // and removal is left to whatever handles the worker's stop; only non-running rows
                 // leave the list now.
-                if (virtualUploadItemList[index].Status == 2)
+                if (virtualUploadItemList[index].Status == (int)uploadInstance.STATE.WORKING)
                 {
                     for (int j = 0; j < uploadWorkerThreadList.Count; j++)
                     {
@@ -931,7 +931,7 @@ namespace SkyDriveManager
                 
                 uploadInstance instance = completedUploadedList[index];
                 instance.InstanceID = uploadObjectCounter;
-                instance.Status = 1;
+                instance.Status = (int)uploadInstance.STATE.WAITING_FOR_START;
                 uploadObjectCounter++;
                 // The same instance object moves to the upload queue as queued (1) with a new
                 // upload-queue ID, and checkUploadPanel picks it up.

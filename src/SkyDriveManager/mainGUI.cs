@@ -609,11 +609,11 @@ namespace SkyDriveManager
                         // A user stop puts the upload back to status 0 and writes no log event. A
                         // finished upload gets 3 on success or 4 on failure, plus a matching log
                         // event of type 0 or 1.
-                        virtualUploadItemList[itemIndex].Status = 0;
+                        virtualUploadItemList[itemIndex].Status = (int)uploadInstance.STATE.FORBIDDEN;
                     }
                     else
                     {
-                        virtualUploadItemList[itemIndex].Status = success ? 3 : 4;
+                        virtualUploadItemList[itemIndex].Status = success ? (int)uploadInstance.STATE.COMPLETED : (int)uploadInstance.STATE.ERROR;
                         virtualUploadItemList[itemIndex].addEvent(success ? 0 : 1, success ? "上传完成" : "上传失败");
                     }
                     // Speed is cleared in both its text form and its numeric form, so a stopped or

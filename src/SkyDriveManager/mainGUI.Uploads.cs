@@ -31,12 +31,9 @@ namespace SkyDriveManager
             xmlDoc.LoadXml(sbXml.ToString());
             XmlElement job, jobLocation, jobFilename, jobLabel, jobFileSize, jobAccount, jobLink, jobState, uploadLink, realLink, description, startTime, endTime;
 
-            uploadInstance item;
             int state;
-            foreach (uploadInstance obj in (List<uploadInstance>)virtualUploadItemList)
+            foreach (uploadInstance item in virtualUploadItemList)
             {
-                item = (uploadInstance)obj;
-
                 job = xmlDoc.CreateElement("Job");
                 jobLocation = xmlDoc.CreateElement("JobLocation");
                 jobFilename = xmlDoc.CreateElement("FileName");
@@ -212,9 +209,7 @@ namespace SkyDriveManager
             // The job is marked uploading before the thread starts, so the next checkUploadPanel
             // pass cannot pick the same row again.
             virtualUploadItemList[index].Status = (int)uploadInstance.STATE.WORKING;
-            DateTime now = DateTime.Now;
-            string format = "yyyy-MM-dd HH:mm:ss";
-            virtualUploadItemList[index].StartTime = now.ToString(format);
+            virtualUploadItemList[index].StartTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             // The worker gets this form plus the callback delegates and reports progress,
             // messages, completion, account space and cookies back through them.
             SkyDriveUploadWorker upload = new SkyDriveUploadWorker(this, uploadProgress, uploadMessage, uploadDataUpdate, uploadCompleted, _reportAccountSpace, virtualUploadItemList[index], currentAccount, exeLocalPath, _returnCookieSession);
@@ -599,7 +594,7 @@ namespace SkyDriveManager
             {
                 // Without the Count guard, an empty log would throw if the view asked for an item
                 // before its size was reset.
-                e.Item = (System.Windows.Forms.ListViewItem)completedUploadLogItem[e.ItemIndex];
+                e.Item = completedUploadLogItem[e.ItemIndex];
             }
         }
 
@@ -825,8 +820,7 @@ namespace SkyDriveManager
 
                 // Completed jobs keep their real status, unlike the upload queue, which turns
                 // queued and running jobs back into waiting.
-                int state = item.Status;
-                jobState.InnerText = state.ToString();
+                jobState.InnerText = item.Status.ToString();
 
                 job.AppendChild(jobLocation);
                 job.AppendChild(jobFilename);

@@ -624,9 +624,7 @@ namespace SkyDriveManager
                     // 17:05:09". A failed or stopped upload keeps its earlier value.
                     if (success)
                     {
-                        DateTime dd = System.DateTime.Now;
-                        string format = "yyyy-MM-dd HH:mm:ss";
-                        virtualUploadItemList[itemIndex].EndTime = dd.ToString(format);
+                        virtualUploadItemList[itemIndex].EndTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     }
                     // The completion path raises this flag for as long as it edits the upload
                     // lists, worker lists and saved queue, and lowers it again only after

@@ -307,12 +307,12 @@ namespace SkyDriveManager
             if (myListView3.Focused)
             {
                 StringBuilder sb = new StringBuilder();
-                ListView.SelectedIndexCollection cc = myListView3.SelectedIndices;
-                for (int i = 0; i < cc.Count; i++)
+                ListView.SelectedIndexCollection collection = myListView3.SelectedIndices;
+                for (int i = 0; i < collection.Count; i++)
                 {
-                    int ids = cc[i];
+                    int index = collection[i];
                     // The fields are joined by "|" in the order account, Url, file name.
-                    sb.Append(virtualUploadItemList[ids].UploadAccount).Append("|").Append(virtualUploadItemList[ids].Url).Append("|").Append(virtualUploadItemList[ids].FileName).Append("\r\n");
+                    sb.Append(virtualUploadItemList[index].UploadAccount).Append("|").Append(virtualUploadItemList[index].Url).Append("|").Append(virtualUploadItemList[index].FileName).Append("\r\n");
                 }
                 Clipboard.SetDataObject(sb.ToString(), true);
             }
@@ -322,11 +322,11 @@ namespace SkyDriveManager
             if (myListView3.Focused)
             {
                 StringBuilder sb = new StringBuilder();
-                ListView.SelectedIndexCollection cc = myListView3.SelectedIndices;
-                for (int i = 0; i < cc.Count; i++)
+                ListView.SelectedIndexCollection collection = myListView3.SelectedIndices;
+                for (int i = 0; i < collection.Count; i++)
                 {
-                    int ids = cc[i];
-                    sb.Append(virtualUploadItemList[ids].FileName).Append("\r\n");
+                    int index = collection[i];
+                    sb.Append(virtualUploadItemList[index].FileName).Append("\r\n");
                 }
                 Clipboard.SetDataObject(sb.ToString(), true);
             }
@@ -336,11 +336,11 @@ namespace SkyDriveManager
             if (myListView3.Focused)
             {
                 StringBuilder sb = new StringBuilder();
-                ListView.SelectedIndexCollection cc = myListView3.SelectedIndices;
-                for (int i = 0; i < cc.Count; i++)
+                ListView.SelectedIndexCollection collection = myListView3.SelectedIndices;
+                for (int i = 0; i < collection.Count; i++)
                 {
-                    int ids = cc[i];
-                    sb.Append(virtualUploadItemList[ids].UploadUrl).Append("\r\n");
+                    int index = collection[i];
+                    sb.Append(virtualUploadItemList[index].UploadUrl).Append("\r\n");
                 }
                 Clipboard.SetDataObject(sb.ToString(), true);
             }
@@ -350,11 +350,11 @@ namespace SkyDriveManager
             if (myListView3.Focused)
             {
                 StringBuilder sb = new StringBuilder();
-                ListView.SelectedIndexCollection cc = myListView3.SelectedIndices;
-                for (int i = 0; i < cc.Count; i++)
+                ListView.SelectedIndexCollection collection = myListView3.SelectedIndices;
+                for (int i = 0; i < collection.Count; i++)
                 {
-                    int ids = cc[i];
-                    sb.Append(virtualUploadItemList[ids].Description).Append("\r\n");
+                    int index = collection[i];
+                    sb.Append(virtualUploadItemList[index].Description).Append("\r\n");
                 }
                 Clipboard.SetDataObject(sb.ToString(), true);
             }
@@ -690,10 +690,10 @@ namespace SkyDriveManager
                 // The account's running upload count is lowered whether or not the upload was
                 // still found in the queue. This keeps the count in step with every completed
                 // worker.
-                int _itemIndex = getAccountInstanceIDInList(_accountID);
-                if (_itemIndex != -1)
+                int accountIndex = getAccountInstanceIDInList(_accountID);
+                if (accountIndex != -1)
                 {
-                    accountInstanceList[_itemIndex].UploadCount -= 1;
+                    accountInstanceList[accountIndex].UploadCount -= 1;
                 }
             }
         }

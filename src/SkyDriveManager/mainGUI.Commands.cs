@@ -468,16 +468,16 @@ namespace SkyDriveManager
             {
                 for (int i = sic.Count - 1; i >= 0; i--)
                 {
-                    int new_index = sic[i];
-                    downloadInstance item = virtualDownloadItemList[new_index];
+                    int index = sic[i];
+                    downloadInstance item = virtualDownloadItemList[index];
                     // The selected item is inserted two places on, below its lower neighbour, then
                     // removed from its old slot. Example: with the selection at 3, the item is
                     // inserted at 5 and removing 3 leaves it at 4.
-                    virtualDownloadItemList.Insert(new_index + 2, item);
-                    virtualDownloadItemList.RemoveAt(new_index);
+                    virtualDownloadItemList.Insert(index + 2, item);
+                    virtualDownloadItemList.RemoveAt(index);
 
-                    myListView5.Items[new_index].Selected = false;
-                    myListView5.Items[new_index + 1].Selected = true;
+                    myListView5.Items[index].Selected = false;
+                    myListView5.Items[index + 1].Selected = true;
                 }
                 myListView5.Refresh();
             }
@@ -494,13 +494,13 @@ namespace SkyDriveManager
             {
                 for (int i = sic.Count - 1; i >= 0; i--)
                 {
-                    int new_index = sic[i];
-                    uploadInstance item = virtualUploadItemList[new_index];
-                    virtualUploadItemList.Insert(new_index + 2, item);
-                    virtualUploadItemList.RemoveAt(new_index);
+                    int index = sic[i];
+                    uploadInstance item = virtualUploadItemList[index];
+                    virtualUploadItemList.Insert(index + 2, item);
+                    virtualUploadItemList.RemoveAt(index);
 
-                    myListView3.Items[new_index].Selected = false;
-                    myListView3.Items[new_index + 1].Selected = true;
+                    myListView3.Items[index].Selected = false;
+                    myListView3.Items[index + 1].Selected = true;
                 }
                 myListView3.Refresh();
             }
@@ -518,13 +518,13 @@ namespace SkyDriveManager
             {
                 for (int i = sic.Count - 1; i >= 0; i--)
                 {
-                    int new_index = sic[i];
-                    uploadInstance item = completedUploadedList[new_index];
-                    completedUploadedList.Insert(new_index + 2, item);
-                    completedUploadedList.RemoveAt(new_index);
+                    int index = sic[i];
+                    uploadInstance item = completedUploadedList[index];
+                    completedUploadedList.Insert(index + 2, item);
+                    completedUploadedList.RemoveAt(index);
 
-                    myListView9.Items[new_index].Selected = false;
-                    myListView9.Items[new_index + 1].Selected = true;
+                    myListView9.Items[index].Selected = false;
+                    myListView9.Items[index + 1].Selected = true;
                 }
                 myListView9.Refresh();
 
@@ -542,16 +542,16 @@ namespace SkyDriveManager
             {
                 for (int i = sic.Count - 1; i >= 0; i--)
                 {
-                    int new_index = sic[i];
-                    accountInstance item = accountInstanceList[new_index];
-                    ListViewItem item2 = accountInstanceItem[new_index];
-                    accountInstanceList.Insert(new_index + 2, item);
-                    accountInstanceItem.Insert(new_index + 2, item2);
-                    accountInstanceList.RemoveAt(new_index);
-                    accountInstanceItem.RemoveAt(new_index);
+                    int index = sic[i];
+                    accountInstance item = accountInstanceList[index];
+                    ListViewItem item2 = accountInstanceItem[index];
+                    accountInstanceList.Insert(index + 2, item);
+                    accountInstanceItem.Insert(index + 2, item2);
+                    accountInstanceList.RemoveAt(index);
+                    accountInstanceItem.RemoveAt(index);
 
-                    myListView1.Items[new_index].Selected = false;
-                    myListView1.Items[new_index + 1].Selected = true;
+                    myListView1.Items[index].Selected = false;
+                    myListView1.Items[index + 1].Selected = true;
                 }
                 myListView1.Refresh();
 
@@ -569,13 +569,13 @@ namespace SkyDriveManager
             {
                 for (int i = sic.Count - 1; i >= 0; i--)
                 {
-                    int new_index = sic[i];
-                    deleteInstance item = virtualDeleteItemList[new_index];
-                    virtualDeleteItemList.Insert(new_index + 2, item);
-                    virtualDeleteItemList.RemoveAt(new_index);
+                    int index = sic[i];
+                    deleteInstance item = virtualDeleteItemList[index];
+                    virtualDeleteItemList.Insert(index + 2, item);
+                    virtualDeleteItemList.RemoveAt(index);
 
-                    myListView11.Items[new_index].Selected = false;
-                    myListView11.Items[new_index + 1].Selected = true;
+                    myListView11.Items[index].Selected = false;
+                    myListView11.Items[index + 1].Selected = true;
                 }
                 myListView11.Refresh();
 
@@ -617,22 +617,22 @@ namespace SkyDriveManager
 
             if (sic.Count > 0 && sic[sic.Count - 1] < virtualDownloadItemList.Count - 1)
             {
-                int new_index = 0;
+                int movedCount = 0;
                 for (int i = count - 1; i >= 0; i--)
                 {
                     int old_index = sic[i];
                     downloadInstance item = virtualDownloadItemList[old_index];
-                    // new_index counts the items already sent down, so each one is inserted just
+                    // movedCount counts the items already sent down, so each one is inserted just
                     // above them. Example: in a list of 6 with selection 1 and 3, item 3 is
                     // inserted at 6 and removed at 3, ending at 5. Item 1 is then inserted at 5
                     // and removed at 1, so the final order places old 1 at 4 and old 3 at 5.
-                    virtualDownloadItemList.Insert(virtualDownloadItemList.Count - new_index, item);
+                    virtualDownloadItemList.Insert(virtualDownloadItemList.Count - movedCount, item);
                     virtualDownloadItemList.RemoveAt(old_index);
                     myListView5.Items[old_index].Selected = false;
-                    // The count here is taken after the removal, so Count - 1 - new_index is the
+                    // The count here is taken after the removal, so Count - 1 - movedCount is the
                     // row the item now occupies.
-                    myListView5.Items[virtualDownloadItemList.Count - 1 - new_index].Selected = true;
-                    new_index++;
+                    myListView5.Items[virtualDownloadItemList.Count - 1 - movedCount].Selected = true;
+                    movedCount++;
                 }
                 myListView5.Refresh();
             }
@@ -648,16 +648,16 @@ namespace SkyDriveManager
 
             if (sic.Count > 0 && sic[sic.Count - 1] < virtualUploadItemList.Count - 1)
             {
-                int new_index = 0;
+                int movedCount = 0;
                 for (int i = count - 1; i >= 0; i--)
                 {
                     int old_index = sic[i];
                     uploadInstance item = virtualUploadItemList[old_index];
-                    virtualUploadItemList.Insert(virtualUploadItemList.Count - new_index, item);
+                    virtualUploadItemList.Insert(virtualUploadItemList.Count - movedCount, item);
                     virtualUploadItemList.RemoveAt(old_index);
                     myListView3.Items[old_index].Selected = false;
-                    myListView3.Items[virtualUploadItemList.Count - 1 - new_index].Selected = true;
-                    new_index++;
+                    myListView3.Items[virtualUploadItemList.Count - 1 - movedCount].Selected = true;
+                    movedCount++;
                 }
                 myListView3.Refresh();
             }
@@ -674,16 +674,16 @@ namespace SkyDriveManager
 
             if (sic.Count > 0 && sic[sic.Count - 1] < completedUploadedList.Count - 1)
             {
-                int new_index = 0;
+                int movedCount = 0;
                 for (int i = count - 1; i >= 0; i--)
                 {
                     int old_index = sic[i];
                     uploadInstance item = completedUploadedList[old_index];
-                    completedUploadedList.Insert(completedUploadedList.Count - new_index, item);
+                    completedUploadedList.Insert(completedUploadedList.Count - movedCount, item);
                     completedUploadedList.RemoveAt(old_index);
                     myListView9.Items[old_index].Selected = false;
-                    myListView9.Items[completedUploadedList.Count - 1 - new_index].Selected = true;
-                    new_index++;
+                    myListView9.Items[completedUploadedList.Count - 1 - movedCount].Selected = true;
+                    movedCount++;
                 }
                 myListView9.Refresh();
             }
@@ -700,20 +700,20 @@ namespace SkyDriveManager
 
             if (sic.Count > 0 && sic[sic.Count - 1] < accountInstanceList.Count - 1)
             {
-                int new_index = 0;
+                int movedCount = 0;
                 for (int i = count - 1; i >= 0; i--)
                 {
                     int old_index = sic[i];
                     accountInstance item = accountInstanceList[old_index];
                     ListViewItem item2 = accountInstanceItem[old_index];
-                    accountInstanceList.Insert(accountInstanceList.Count - new_index, item);
-                    accountInstanceItem.Insert(accountInstanceItem.Count - new_index, item2);
+                    accountInstanceList.Insert(accountInstanceList.Count - movedCount, item);
+                    accountInstanceItem.Insert(accountInstanceItem.Count - movedCount, item2);
                     accountInstanceList.RemoveAt(old_index);
                     accountInstanceItem.RemoveAt(old_index);
 
                     myListView1.Items[old_index].Selected = false;
-                    myListView1.Items[accountInstanceList.Count - 1 - new_index].Selected = true;
-                    new_index++;
+                    myListView1.Items[accountInstanceList.Count - 1 - movedCount].Selected = true;
+                    movedCount++;
                 }
                 myListView1.Refresh();
             }
@@ -730,16 +730,16 @@ namespace SkyDriveManager
 
             if (sic.Count > 0 && sic[sic.Count - 1] < virtualDeleteItemList.Count - 1)
             {
-                int new_index = 0;
+                int movedCount = 0;
                 for (int i = count - 1; i >= 0; i--)
                 {
                     int old_index = sic[i];
                     deleteInstance item = virtualDeleteItemList[old_index];
-                    virtualDeleteItemList.Insert(virtualDeleteItemList.Count - new_index, item);
+                    virtualDeleteItemList.Insert(virtualDeleteItemList.Count - movedCount, item);
                     virtualDeleteItemList.RemoveAt(old_index);
                     myListView11.Items[old_index].Selected = false;
-                    myListView11.Items[virtualDeleteItemList.Count - 1 - new_index].Selected = true;
-                    new_index++;
+                    myListView11.Items[virtualDeleteItemList.Count - 1 - movedCount].Selected = true;
+                    movedCount++;
                 }
                 myListView11.Refresh();
             }

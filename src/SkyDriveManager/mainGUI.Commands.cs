@@ -1161,13 +1161,13 @@ namespace SkyDriveManager
 
                 // The dialog receives its own list holding the same account objects. Changes it
                 // makes to that list do not reorder this form's list.
-                List<accountInstance> accountInstanceList = new List<accountInstance>();
+                List<accountInstance> accountList = new List<accountInstance>();
                 for (int i = 0; i < this.accountInstanceList.Count; i++)
                 {
-                    accountInstanceList.Add(this.accountInstanceList[i]);
+                    accountList.Add(this.accountInstanceList[i]);
                 }
 
-                _newUploadGUI.setAccountInstance(accountInstanceList);
+                _newUploadGUI.setAccountInstance(accountList);
 
 
                 _newUploadGUI.setMode(false);

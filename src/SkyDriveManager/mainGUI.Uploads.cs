@@ -317,20 +317,20 @@ namespace SkyDriveManager
         {
             _newUploadGUI.setMode(true);
             //pass a list of account to the _newUpload
-            List<accountInstance> mylist = new List<accountInstance>();
+            List<accountInstance> accountList = new List<accountInstance>();
             for (int i = 0; i < accountInstanceList.Count; i++)
             {
-                mylist.Add(accountInstanceList[i]);
+                accountList.Add(accountInstanceList[i]);
             }
-            // mylist is a shallow copy of the account list, so an empty account list is caught
+            // accountList is a shallow copy of the account list, so an empty account list is caught
             // before the dialog opens.
-            if (mylist.Count == 0)
+            if (accountList.Count == 0)
             {
                 MessageBox.Show("没有可用的账号, 请先加入账号", "错误",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
-            _newUploadGUI.setAccountInstance(mylist);
+            _newUploadGUI.setAccountInstance(accountList);
 
             if (_newUploadGUI.ShowDialog() == DialogResult.OK)
             {
@@ -897,10 +897,10 @@ namespace SkyDriveManager
             if (myListView9.Focused)
             {
                 StringBuilder sb = new StringBuilder();
-                ListView.SelectedIndexCollection collection2 = myListView9.SelectedIndices;
-                for (int i = 0; i < collection2.Count; i++)
+                ListView.SelectedIndexCollection collection = myListView9.SelectedIndices;
+                for (int i = 0; i < collection.Count; i++)
                 {
-                    int index = collection2[i];
+                    int index = collection[i];
                     sb.Append(completedUploadedList[index].UploadAccount).Append("|");
                     sb.Append(completedUploadedList[index].Url).Append("|");
                     sb.Append(completedUploadedList[index].FileName).Append("\r\n");

@@ -1662,43 +1662,43 @@ namespace SkyDriveManager
             cookie = cookie + ",end";
             // Each lazy match runs to the first comma followed by a non-space character and
             // includes that character. That character is the first letter of the next cookie's
-            // name, so it is carried forward in name.
+            // name, so it is carried forward in nameStart.
             Regex r = new Regex(@".+?,[^\s]");
             MatchCollection mc = r.Matches(cookie);
-            String name = "";
+            String nameStart = "";
             foreach (System.Text.RegularExpressions.Match m in mc)
             {
-                string tempStr = m.ToString();
+                string segment = m.ToString();
                 // The letter swallowed by the previous match is put back in front of the name. For
                 // "a=1; path=/,b=2; path=/,end" the first match is "a=1; path=/,b", giving a=1.
-                // The second match is "=2; path=/,e", whose own name part is empty, so name "b"
+                // The second match is "=2; path=/,e", whose own name part is empty, so nameStart "b"
                 // plus "" gives b=2.
-                string re1 = name + tempStr.Substring(0, tempStr.IndexOf("="));
+                string cookieName = nameStart + segment.Substring(0, segment.IndexOf("="));
                 // The value is the text between the first "=" and the first ";". A segment without
                 // both characters makes Substring throw, and callers only catch this inside their
                 // request try blocks.
-                string re2 = tempStr.Substring(tempStr.IndexOf("=") + 1, tempStr.IndexOf(";") - tempStr.IndexOf("=") - 1);
-                string re3 = "";
+                string cookieValue = segment.Substring(segment.IndexOf("=") + 1, segment.IndexOf(";") - segment.IndexOf("=") - 1);
+                string cookieDomain = "";
                 // Domain is empty when the segment has no domain attribute. formCookie then sends
                 // such a cookie to every URL.
-                if (tempStr.IndexOf("domain=") != -1)
+                if (segment.IndexOf("domain=") != -1)
                 {
-                    re3 = tempStr;
-                    re3 = re3.Substring(re3.IndexOf("domain="));
-                    re3 = re3.Substring(re3.IndexOf("=") + 1);
-                    if (re3.IndexOf(",") != -1)
+                    cookieDomain = segment;
+                    cookieDomain = cookieDomain.Substring(cookieDomain.IndexOf("domain="));
+                    cookieDomain = cookieDomain.Substring(cookieDomain.IndexOf("=") + 1);
+                    if (cookieDomain.IndexOf(",") != -1)
                     {
-                        re3 = re3.Substring(0, re3.IndexOf(","));
+                        cookieDomain = cookieDomain.Substring(0, cookieDomain.IndexOf(","));
                     }
-                    if (re3.IndexOf(";") != -1)
+                    if (cookieDomain.IndexOf(";") != -1)
                     {
-                        re3 = re3.Substring(0, re3.IndexOf(";"));
+                        cookieDomain = cookieDomain.Substring(0, cookieDomain.IndexOf(";"));
                     }
                 }
-                addOrUpdateCookie(re1.Trim(), re2.Trim(), re3);
+                addOrUpdateCookie(cookieName.Trim(), cookieValue.Trim(), cookieDomain);
                 // Remember the trailing character for the next iteration, as described at the
                 // regex.
-                name = tempStr.Substring(tempStr.Length - 1);
+                nameStart = segment.Substring(segment.Length - 1);
             }
         }
 
@@ -1761,9 +1761,9 @@ namespace SkyDriveManager
             MatchCollection mc = r.Matches(replaceString);
             foreach (System.Text.RegularExpressions.Match m in mc)
             {
-                string tempStr = m.ToString();
-                UInt32 utf8code = Convert.ToUInt32(tempStr.Substring(2, tempStr.IndexOf(";") - 2));
-                replaceString = replaceString.Replace(tempStr, ((char)utf8code).ToString());
+                string reference = m.ToString();
+                UInt32 charCode = Convert.ToUInt32(reference.Substring(2, reference.IndexOf(";") - 2));
+                replaceString = replaceString.Replace(reference, ((char)charCode).ToString());
             }
             return replaceString;
         }

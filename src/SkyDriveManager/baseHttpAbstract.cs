@@ -2072,18 +2072,18 @@ namespace SkyDriveManager
                 removeCookie("mcid");
                 #endregion
 
-                String temp1 = _htmlContent;
-                String _url2 = getString("id=\"ctag\" alt=\"\" src=\"([^\"]+)\"");
-                _url2 = HttpUtility.HtmlDecode(_url2);
-                if (GetHtml(_url2, "GET"))
+                String homeHtml = _htmlContent;
+                String ctagUrl = getString("id=\"ctag\" alt=\"\" src=\"([^\"]+)\"");
+                ctagUrl = HttpUtility.HtmlDecode(ctagUrl);
+                if (GetHtml(ctagUrl, "GET"))
                 {
                     // The second request overwrites _htmlContent, but the sign-in link is on the
                     // first page, so that page is restored before it is parsed.
-                    _htmlContent = temp1;
+                    _htmlContent = homeHtml;
                     referer = firstUrl;
-                    String url = getString("id=\"c_signin\" href=\"([^\"]+)\"");
-                    url = HttpUtility.HtmlDecode(url);
-                    if (GetHtml(url, "GET"))
+                    String signInUrl = getString("id=\"c_signin\" href=\"([^\"]+)\"");
+                    signInUrl = HttpUtility.HtmlDecode(signInUrl);
+                    if (GetHtml(signInUrl, "GET"))
                     {
                         addOrUpdateCookie("CkTst", "G1228800870958", ".live.com");
                         addOrUpdateCookie("wlidperf", "wlidperf=throughput=2&latency=1703&FR=L&ST=1228800907193", ".live.com");
@@ -2109,13 +2109,13 @@ namespace SkyDriveManager
                             // normal is set during this step so that a redirect to the sign-in
                             // page is followed instead of starting ReLogin again recursively.
                             normal = true;
-                            String url2 = getString("URL=([^\"]+)");
+                            String redirectUrl = getString("URL=([^\"]+)");
 
-                            if (GetHtml(url2, "GET"))
+                            if (GetHtml(redirectUrl, "GET"))
                             {
                                 normal = false;
 
-                                String url4 = getString("name=\"fmHF\" id=\"fmHF\" action=\"([^\"]+)\"");
+                                String fmHFUrl = getString("name=\"fmHF\" id=\"fmHF\" action=\"([^\"]+)\"");
                                 String NAPExp = HttpUtility.UrlEncode(getString("name=\"NAPExp\" id=\"NAPExp\" value=\"([^\"]+)\""));
                                 String NAP = HttpUtility.UrlEncode(getString("name=\"NAP\" id=\"NAP\" value=\"([^\"]+)\""));
                                 String ANON = HttpUtility.UrlEncode(getString("name=\"ANON\" id=\"ANON\" value=\"([^\"]+)\""));
@@ -2124,11 +2124,11 @@ namespace SkyDriveManager
 
                                 postData = "NAPExp=" + NAPExp + "&NAP=" + NAP + "&ANON=" + ANON + "&ANONExp=" + ANONExp + "&t=" + t + "";
 
-                                if (GetHtml(url4, "POST"))
+                                if (GetHtml(fmHFUrl, "POST"))
                                 {
-                                    String url5 = getString("URL=([^\"]+)");//for unicode skydrive share link
-                                    url5 = HttpUtility.HtmlDecode(url5);
-                                    if (GetHtml(url5, "GET"))
+                                    String finalRedirectUrl = getString("URL=([^\"]+)");//for unicode skydrive share link
+                                    finalRedirectUrl = HttpUtility.HtmlDecode(finalRedirectUrl);
+                                    if (GetHtml(finalRedirectUrl, "GET"))
                                     {
                                         // The fresh cookies go to the UI, so a later session can
                                         // resume without signing in.

@@ -122,7 +122,7 @@ namespace SkyDriveManager
         public int maxDelay;
         public int maxTimeout;
 
-        bool asyncrProcess = false;
+        bool asyncWriteInProgress = false;
 
         /// <summary>
         /// Sets the stop flag that loops and delay check, then aborts the current request so a
@@ -500,8 +500,8 @@ namespace SkyDriveManager
                     {
                         if (myResponseStream.CanRead)
                         {
-                            StreamReader sr3 = new StreamReader(myResponseStream);
-                            _htmlContent = sr3.ReadToEnd();
+                            StreamReader errorReader = new StreamReader(myResponseStream);
+                            _htmlContent = errorReader.ReadToEnd();
                             
                             _htmlContent = _htmlContent.Replace("\0", "");
                             DataUpdate(2, _htmlContent);
@@ -969,8 +969,8 @@ namespace SkyDriveManager
                     {
                         if (myResponseStream.CanRead)
                         {
-                            StreamReader sr3 = new StreamReader(myResponseStream);
-                            _htmlContent = sr3.ReadToEnd();
+                            StreamReader errorReader = new StreamReader(myResponseStream);
+                            _htmlContent = errorReader.ReadToEnd();
 
                             _htmlContent = _htmlContent.Replace("\0", "");
                             DataUpdate(2, _htmlContent);
@@ -1290,7 +1290,7 @@ namespace SkyDriveManager
                 // The buffer never exceeds the file size. An empty file gives a zero-length
                 // buffer, the loop does not run, and only the header and trailer are sent.
                 Byte[] buffer = new Byte[checked((uint)Math.Min(uploadBufferSize, (int)uploadFileStream.Length))];
-                int bytesRead2 = 0;
+                int bytesRead = 0;
                 startTime = DateTime.Now;
 
                 bytesTotal = 0;
@@ -1300,15 +1300,15 @@ namespace SkyDriveManager
                 realBytesPerSecond = 0;
                 ti2.Start();
 
-                while ((bytesRead2 = uploadFileStream.Read(buffer, 0, buffer.Length)) != 0)
+                while ((bytesRead = uploadFileStream.Read(buffer, 0, buffer.Length)) != 0)
                 {      
-                    requestStream.Write(buffer, 0, bytesRead2);
+                    requestStream.Write(buffer, 0, bytesRead);
                     // Each chunk is flushed so progress counts bytes actually handed to the
                     // connection.
                     requestStream.Flush();
 
-                    bytesTotal = bytesTotal + bytesRead2;
-                    realBytesTotal = realBytesTotal + bytesRead2;
+                    bytesTotal = bytesTotal + bytesRead;
+                    realBytesTotal = realBytesTotal + bytesRead;
 
                     #region  netDrive2_0
                     // On stop the request stream is closed before all ContentLength bytes are
@@ -1360,8 +1360,8 @@ namespace SkyDriveManager
                     {
                         if (myResponseStream.CanRead)
                         {
-                            StreamReader sr3 = new StreamReader(myResponseStream);
-                            _htmlContent = sr3.ReadToEnd();
+                            StreamReader errorReader = new StreamReader(myResponseStream);
+                            _htmlContent = errorReader.ReadToEnd();
 
                             _htmlContent = _htmlContent.Replace("\0", "");
                             DataUpdate(2, _htmlContent);
@@ -1466,12 +1466,12 @@ namespace SkyDriveManager
             return true; //if super success
         }
         //------------------------------
-        private void AsyncrReadCallBack3(IAsyncResult myIar)
+        private void AsyncWriteCallBack(IAsyncResult result)
         {
 
             try
             {
-                requestStream.EndWrite(myIar);
+                requestStream.EndWrite(result);
             }
             catch (Exception ex)
             {
@@ -1510,7 +1510,7 @@ namespace SkyDriveManager
             }
             finally
             {
-                asyncrProcess = false;
+                asyncWriteInProgress = false;
             }
         }
         #region util

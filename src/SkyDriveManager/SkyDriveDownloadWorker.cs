@@ -19,8 +19,8 @@ namespace SkyDriveManager
 			mDownloadInstance = _downloadInstance;
 			exeLocalPath = _exeLocalPath;
 			// The timer ticks every 200 ms while the worker exists.
-			ti = new System.Timers.Timer(200);
-			ti.Elapsed += new System.Timers.ElapsedEventHandler(ti_Elapsed);
+			downloadProgressTimer = new System.Timers.Timer(200);
+			downloadProgressTimer.Elapsed += new System.Timers.ElapsedEventHandler(downloadProgressTimer_Elapsed);
 		}
 
 		public void downloadFile()

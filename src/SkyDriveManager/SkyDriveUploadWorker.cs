@@ -26,8 +26,8 @@ namespace SkyDriveManager
 			// Reuses the cookies captured at login; no new sign-in is done here.
 			mCookieList = mAccountInstance.MySession;
 			returnCookieSession = _returnCookieSession;
-			ti2 = new System.Timers.Timer(200);
-			ti2.Elapsed += new System.Timers.ElapsedEventHandler(ti2_Elapsed);
+			uploadProgressTimer = new System.Timers.Timer(200);
+			uploadProgressTimer.Elapsed += new System.Timers.ElapsedEventHandler(uploadProgressTimer_Elapsed);
 		}
 
 		public override void OnReportMessage(int messageType, string message)

@@ -595,7 +595,7 @@ namespace SkyDriveManager
         double realTotalBytesRead;
         double realBytesTotal;
 
-        public void ti_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
+        public void downloadProgressTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
             OnReportDownloadProgress();
         }
@@ -913,9 +913,9 @@ namespace SkyDriveManager
                 bytesPerSecond = 0;
                 realTotalBytesRead = 0;
                 realBytesPerSecond = 0;
-                // Timer ti calls OnReportDownloadProgress periodically while the loop runs. It is
+                // downloadProgressTimer calls OnReportDownloadProgress periodically while the loop runs. It is
                 // stopped on every exit path, including the finally block.
-                ti.Start();                
+                downloadProgressTimer.Start();                
                 while (bytesLeft > 0)
                 {
                     int i = _fileStream.Read(buffer, 0, buffer.Length);
@@ -936,7 +936,7 @@ namespace SkyDriveManager
                     if(userStop)
                     {
                         OnReportMessage(1,"使用者停止");
-                        ti.Stop();
+                        downloadProgressTimer.Stop();
                         _fileStream.Close();
                         _httpWebResponse.Close();
                         _saveStream.Close();                        
@@ -944,7 +944,7 @@ namespace SkyDriveManager
                     }                    
                     #endregion
                 }
-                ti.Stop();            
+                downloadProgressTimer.Stop();            
                 Double saveSize = _saveStream.Length;
                 _saveStream.Flush();
                 _saveStream.Close();
@@ -1004,9 +1004,9 @@ namespace SkyDriveManager
                 {
                     _saveStream.Close();
                 }
-                if (ti.Enabled)
+                if (downloadProgressTimer.Enabled)
                 {
-                    ti.Stop();
+                    downloadProgressTimer.Stop();
                 }
                 return false;
             }
@@ -1031,9 +1031,9 @@ namespace SkyDriveManager
                 {
                     _saveStream.Close();
                 }
-                if (ti.Enabled)
+                if (downloadProgressTimer.Enabled)
                 {
-                    ti.Stop();
+                    downloadProgressTimer.Stop();
                 }
                 return false;
             }
@@ -1055,9 +1055,9 @@ namespace SkyDriveManager
                 {
                     _saveStream.Close();
                 }
-                if (ti.Enabled)
+                if (downloadProgressTimer.Enabled)
                 {
-                    ti.Stop();
+                    downloadProgressTimer.Stop();
                 }
                 //释放内存
                 GC.Collect();
@@ -1067,8 +1067,8 @@ namespace SkyDriveManager
 
         #endregion
 
-        public System.Timers.Timer ti;
-        public System.Timers.Timer ti2;
+        public System.Timers.Timer downloadProgressTimer;
+        public System.Timers.Timer uploadProgressTimer;
 
         /// <summary>
         /// The upload counterpart of OnReportDownloadProgress. It uses bytesTotal, realBytesTotal
@@ -1173,7 +1173,7 @@ namespace SkyDriveManager
 
         public String boundary;
 
-        public void ti2_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
+        public void uploadProgressTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
             OnReportUploadProgress();
         }
@@ -1298,7 +1298,7 @@ namespace SkyDriveManager
 
                 realBytesTotal = 0;
                 realBytesPerSecond = 0;
-                ti2.Start();
+                uploadProgressTimer.Start();
 
                 while ((bytesRead = uploadFileStream.Read(buffer, 0, buffer.Length)) != 0)
                 {      
@@ -1316,7 +1316,7 @@ namespace SkyDriveManager
                     if (userStop)
                     {
                         OnReportMessage(1, "使用者停止");
-                        ti2.Stop();
+                        uploadProgressTimer.Stop();
                         requestStream.Close();
                         uploadFileStream.Close();
                         return false;
@@ -1324,7 +1324,7 @@ namespace SkyDriveManager
                     #endregion
                 }
 
-                ti2.Stop();
+                uploadProgressTimer.Stop();
                 uploadFileStream.Close();
                 // The closing boundary must follow the last file byte before the stream is closed,
                 // otherwise the byte count falls short of ContentLength.
@@ -1399,9 +1399,9 @@ namespace SkyDriveManager
                 {
                     _compressStream.Close();
                 }
-                if (ti2.Enabled)
+                if (uploadProgressTimer.Enabled)
                 {
-                    ti2.Stop();
+                    uploadProgressTimer.Stop();
                 }
                 return false;
             }
@@ -1430,9 +1430,9 @@ namespace SkyDriveManager
                 {
                     _compressStream.Close();
                 }
-                if (ti2.Enabled)
+                if (uploadProgressTimer.Enabled)
                 {
-                    ti2.Stop();
+                    uploadProgressTimer.Stop();
                 }
                 return false;
             }
@@ -1456,9 +1456,9 @@ namespace SkyDriveManager
                 {
                     _compressStream.Close();
                 }
-                if (ti2.Enabled)
+                if (uploadProgressTimer.Enabled)
                 {
-                    ti2.Stop();
+                    uploadProgressTimer.Stop();
                 }
                 //释放内存
                 GC.Collect();
@@ -1503,9 +1503,9 @@ namespace SkyDriveManager
                 {
                     _compressStream.Close();
                 }
-                if (ti2.Enabled)
+                if (uploadProgressTimer.Enabled)
                 {
-                    ti2.Stop();
+                    uploadProgressTimer.Stop();
                 }
             }
             finally

@@ -219,17 +219,17 @@ namespace SkyDriveManager
 
             //calc eltime
             double remainBytes=mDownloadInstance.TotalSize-dTotal;
-            double dEltime=0;
+            double secondsLeft=0;
             if (bytesPerSecond != 0)
             {
                 // Time left in seconds is remaining bytes divided by the whole-number rate.
                 // 6,000,000 bytes left at 1,500,000 B/s gives 4.
-                dEltime = remainBytes / ((long)Math.Round(dRate, 0));
+                secondsLeft = remainBytes / ((long)Math.Round(dRate, 0));
             }
             else
             {
                 // A fixed placeholder value is sent while no speed is known yet.
-                dEltime = 362439;
+                secondsLeft = 362439;
             }
             //calc eltime
             sender.BeginInvoke(
@@ -238,7 +238,7 @@ namespace SkyDriveManager
                             mDownloadInstance.TotalSize,
                             speedStr,
                             dTotal,
-                            dEltime,
+                            secondsLeft,
                             dRate});
             
         }
@@ -473,9 +473,9 @@ namespace SkyDriveManager
                         // The scheme is ignored in the comparison. A redirect to the same address,
                         // for example from http to https, keeps the original method. Any other
                         // target is fetched with GET, which drops the POST body.
-                        String leftUrl = redirUrl.Substring(redirUrl.IndexOf("://") + 3);
-                        String rightUrl = url.Substring(url.IndexOf("://") + 3);
-                        if (rightUrl.Equals(leftUrl))
+                        String redirWithoutScheme = redirUrl.Substring(redirUrl.IndexOf("://") + 3);
+                        String urlWithoutScheme = url.Substring(url.IndexOf("://") + 3);
+                        if (urlWithoutScheme.Equals(redirWithoutScheme))
                         {
                             OnReportMessage(0, "转跳 : " + method.ToUpper() + " " + redirUrl);
                             return GetHtmlContent(redirUrl,method,formCookie(redirUrl));
@@ -782,7 +782,7 @@ namespace SkyDriveManager
                     if (_httpWebResponse.Headers.Keys[i].ToLower().Equals("content-disposition"))
                     {
                         contentDispFlag = true;
-                        _disp = _httpWebResponse.Headers[i].ToString();
+                        _disp = _httpWebResponse.Headers[i];
                         // The file name is taken after the last "=" of Content-Disposition, with
                         // quotes removed. For attachment; filename="a b.txt" this yields a b.txt.
                         // It is URL-decoded and reduced to a bare name later.
@@ -793,11 +793,11 @@ namespace SkyDriveManager
                     if (_httpWebResponse.Headers.Keys[i].ToLower().Equals("content-length"))
                     {
                         contentLengthFlag = true;
-                        _length = _httpWebResponse.Headers[i].ToString();
+                        _length = _httpWebResponse.Headers[i];
                     }
                     if (_httpWebResponse.Headers.Keys[i].ToLower().Equals("content-type"))
                     {
-                        _contentType = _httpWebResponse.Headers[i].ToString();
+                        _contentType = _httpWebResponse.Headers[i];
                     }
                 }
                 if (!contentDispFlag)
@@ -1100,14 +1100,14 @@ namespace SkyDriveManager
 
             //calc eltime
             double remainBytes = mUploadInstance.TotalSize - dTotal;
-            double dEltime = 0;
+            double secondsLeft = 0;
             if (bytesPerSecond != 0)
             {
-                dEltime = remainBytes / ((long)Math.Round(dRate, 0));
+                secondsLeft = remainBytes / ((long)Math.Round(dRate, 0));
             }
             else
             {
-                dEltime = 362439;
+                secondsLeft = 362439;
             }
             //calc eltime
 
@@ -1115,7 +1115,7 @@ namespace SkyDriveManager
                 uploadProgress,
                 new object[]{mUploadInstance.InstanceID,
                             dTotal,
-                            dEltime,
+                            secondsLeft,
                             dRate,
                             speedStr});
         }
@@ -1724,7 +1724,7 @@ namespace SkyDriveManager
         /// "&amp;", or "" when nothing matches. Callers pass the result on directly, so an empty
         /// string leads to a request that fails.
         /// </summary>
-        public String getString(String exp, bool mulitLine)
+        public String getString(String exp, bool multiLine)
         {
             Regex r = new Regex(exp, RegexOptions.ECMAScript);
             String tempHtmlContent = _htmlContent.Replace("&amp;", "&");
@@ -1743,10 +1743,10 @@ namespace SkyDriveManager
         /// Returns milliseconds since 1970-01-01 UTC, not seconds. 1970-01-01 00:00:01 UTC gives
         /// 1000.
         /// </summary>
-        public long getUnixTimeStamp(DateTime date_time_convert)
+        public long getUnixTimeStamp(DateTime dateTime)
         {
-            DateTime UnixDt = new DateTime(1970, 1, 1, 0, 0, 0, 0);
-            return (long)(date_time_convert.ToUniversalTime() - UnixDt).TotalMilliseconds;
+            DateTime unixEpoch = new DateTime(1970, 1, 1, 0, 0, 0, 0);
+            return (long)(dateTime.ToUniversalTime() - unixEpoch).TotalMilliseconds;
         }
         #endregion
         #region encode & decode
@@ -1779,25 +1779,25 @@ namespace SkyDriveManager
             System.Text.StringBuilder re = new System.Text.StringBuilder();
             foreach (char c in chars)
             {
-                int n = (int)c;
+                int n = c;
                 bool needEncode;
                 switch (n)
                 {
                     case 45:
                     case 46:
-                        needEncode = (false);
+                        needEncode = false;
                         break;
                     default:
                         if ((n >= 48 && n <= 57)
                                 || (n >= 65 && n <= 90) || n == 95
                                 || (n >= 97 && n <= 122))
                         {
-                            needEncode = (false);
+                            needEncode = false;
 
                         }
                         else
                         {
-                            needEncode = (true);
+                            needEncode = true;
                         }
                         break;
                 }
@@ -1816,8 +1816,8 @@ namespace SkyDriveManager
         #region data processing
         public String padPasswd(int lengthOfPasswd)
         {
-            String xPass = "IfYouAreReadingThisYouHaveTooMuchFreeTime";
-            return xPass.Substring(0, xPass.Length - lengthOfPasswd);
+            String padding = "IfYouAreReadingThisYouHaveTooMuchFreeTime";
+            return padding.Substring(0, padding.Length - lengthOfPasswd);
         }       	
 
         public double usedSize = 0;

@@ -30,7 +30,7 @@ namespace SkyDriveManager
 			sender.BeginInvoke(reportLoginMessage, new object[] { mAccountInstance.InstanceID, messageType, message });
 		}
 		
-		public override void DataUpdate(int type, string updatestring)
+		public override void DataUpdate(int updateType, string updateString)
 		{
 		}
 		
@@ -56,10 +56,10 @@ namespace SkyDriveManager
 
 				// The tracking fetch below overwrites _htmlContent, so the home page is saved here
 				// and put back afterwards.
-				string tmpHtml = this._htmlContent;
-				string _ScriptRec = "http:" + getString("id=\"uxp_sitetrack\" style=\"display:none;\" alt=\"\" src=\"([^\"]+)\"");
-				_ScriptRec = HttpUtility.HtmlDecode(_ScriptRec);
-				if (!GetHtml(_ScriptRec, "GET"))
+				string homeHtml = this._htmlContent;
+				string siteTrackUrl = "http:" + getString("id=\"uxp_sitetrack\" style=\"display:none;\" alt=\"\" src=\"([^\"]+)\"");
+				siteTrackUrl = HttpUtility.HtmlDecode(siteTrackUrl);
+				if (!GetHtml(siteTrackUrl, "GET"))
 				{
 					if (userStop == true)
 						OnCompletedLogin(true);
@@ -69,7 +69,7 @@ namespace SkyDriveManager
 				}
 				// Restored so that the sign-in link on the next line is read from the home page,
 				// not from the tracking response.
-				this._htmlContent = tmpHtml;
+				this._htmlContent = homeHtml;
 
 				referer = UrlStr;
 				UrlStr = getString("id=\"c_signin\" href=\"([^\"]+)\"");

@@ -52,19 +52,19 @@ namespace SkyDriveManager
                 return;
             }
 
-            string __VIEWSTATE = getString("name=\"__VIEWSTATE\".+?value=\"(.+?)\"");
+            string viewState = getString("name=\"__VIEWSTATE\".+?value=\"(.+?)\"");
             string canary = getString("name=\"canary\" value=\"(.+?)\"");
             string postVerb = "&postVerb=deleteItem";
-            if ((string.IsNullOrEmpty(__VIEWSTATE)) || (string.IsNullOrEmpty(canary))) {
+            if ((string.IsNullOrEmpty(viewState)) || (string.IsNullOrEmpty(canary))) {
                 OnReportMessage(1, "找不到 VIEWSTATE/canary 字段");
                 OnDeleteCompleted(false);
                 return;
             }
 
-            __VIEWSTATE = "__VIEWSTATE=" + HttpUtility.UrlEncode(__VIEWSTATE);
+            viewState = "__VIEWSTATE=" + HttpUtility.UrlEncode(viewState);
             canary = "&canary=" + HttpUtility.UrlEncode(canary);
 
-            postData = __VIEWSTATE + canary + postVerb;
+            postData = viewState + canary + postVerb;
 
             if (!GetHtml(mDeleteInstance.Url, "POST")) {
                 OnDeleteCompleted(false);

@@ -53,7 +53,7 @@ namespace SkyDriveManager
 						OnUploadCompleted(false);
 					return;
 				}
-				string mainUrlHeader = "&" + mainUrl.Substring(mainUrl.IndexOf("?") + 1);
+				string mainUrlQuery = "&" + mainUrl.Substring(mainUrl.IndexOf("?") + 1);
 				mainUrl = mainUrl.Substring(0, mainUrl.IndexOf("?"));
 				mainUrl = mainUrl.Replace("/home.aspx", "");
 
@@ -79,7 +79,7 @@ namespace SkyDriveManager
 					targetFolderUploadLink = targetFolderDisplayLink.Replace("/browse.aspx/", "/upload.aspx/") + "?ref=1";
 				}
 				//加入account的个人文件夹
-				targetFolderUploadLink += mainUrlHeader;
+				targetFolderUploadLink += mainUrlQuery;
 				
 				OnReportMessage(0, "检查目标文件是否存在....");
 				referer = targetFolderDisplayLink;
@@ -152,14 +152,14 @@ namespace SkyDriveManager
 					return;
 				}
 				//生成表单 Boundary
-				string time_Mark = DateTime.Now.Ticks.ToString("x");
+				string timeMark = DateTime.Now.Ticks.ToString("x");
 				string separateString = "";
-				int tmpLength = (39 - time_Mark.Length);
-				for (int i = 0; i < tmpLength; i++)
+				int dashCount = 39 - timeMark.Length;
+				for (int i = 0; i < dashCount; i++)
 				{
 					separateString += "-";
 				}
-				this.boundary = separateString + time_Mark;
+				this.boundary = separateString + timeMark;
 
 				setFormField("__VIEWSTATE", viewState);
 				setFormField("canary", canary);

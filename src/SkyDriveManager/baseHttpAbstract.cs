@@ -918,16 +918,16 @@ namespace SkyDriveManager
                 downloadProgressTimer.Start();                
                 while (bytesLeft > 0)
                 {
-                    int i = _fileStream.Read(buffer, 0, buffer.Length);
+                    int bytesRead = _fileStream.Read(buffer, 0, buffer.Length);
 
                     // The loop also ends on a zero-length read before the expected byte count
                     // arrives. The size check after the loop then reports the file as incomplete.
-                    if (i == 0) break;
+                    if (bytesRead == 0) break;
 
-                    totalBytesRead = totalBytesRead + i;
-                    realTotalBytesRead = realTotalBytesRead + i;
-                    bytesLeft = bytesLeft - i;
-                    _saveStream.Write(buffer, 0, i);             
+                    totalBytesRead = totalBytesRead + bytesRead;
+                    realTotalBytesRead = realTotalBytesRead + bytesRead;
+                    bytesLeft = bytesLeft - bytesRead;
+                    _saveStream.Write(buffer, 0, bytesRead);             
 
                     #region netDrive2_0                    
                     // Stop is checked after each chunk is written, so at most one extra buffer is

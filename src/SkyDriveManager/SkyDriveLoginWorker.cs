@@ -107,7 +107,7 @@ namespace SkyDriveManager
 						OnCompletedLogin(false);
 					return;
 				}
-				normal = true;
+				skipReLogin = true;
 
 				UrlStr = getString("URL=([^\"]+)");
 				if (!GetHtml(UrlStr, "GET"))
@@ -118,7 +118,7 @@ namespace SkyDriveManager
 						OnCompletedLogin(false);
 					return;
 				}
-				normal = false;
+				skipReLogin = false;
 				string fmHFUrl = getString("name=\"fmHF\" id=\"fmHF\" action=\"([^\"]+)\"");
 				string _NAPExp = HttpUtility.UrlEncode(getString("name=\"NAPExp\" id=\"NAPExp\" value=\"([^\"]+)\""));
 				string _NAP = HttpUtility.UrlEncode(getString("name=\"NAP\" id=\"NAP\" value=\"([^\"]+)\""));

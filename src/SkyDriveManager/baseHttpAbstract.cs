@@ -74,7 +74,7 @@ namespace SkyDriveManager
 
         public abstract void DataUpdate(int updateType, String updateString);
 
-        public bool normal = false;
+        public bool skipReLogin = false;
 
         public HttpWebRequest _httpWebRequest;
         public HttpWebResponse _httpWebResponse;
@@ -452,7 +452,7 @@ namespace SkyDriveManager
                         return false;
                     }
 
-                    else if (!normal && (redirUrl.IndexOf("login.srf?") != -1))
+                    else if (!skipReLogin && (redirUrl.IndexOf("login.srf?") != -1))
                     {
                         OnReportMessage(1,"出现登入页面, 重新登入...");
                         if (ReLogin())
@@ -2106,14 +2106,14 @@ namespace SkyDriveManager
 
                         if (GetHtml(verifyUrl, "POST"))
                         {
-                            // normal is set during this step so that a redirect to the sign-in
+                            // skipReLogin is set during this step so that a redirect to the sign-in
                             // page is followed instead of starting ReLogin again recursively.
-                            normal = true;
+                            skipReLogin = true;
                             String redirectUrl = getString("URL=([^\"]+)");
 
                             if (GetHtml(redirectUrl, "GET"))
                             {
-                                normal = false;
+                                skipReLogin = false;
 
                                 String fmHFUrl = getString("name=\"fmHF\" id=\"fmHF\" action=\"([^\"]+)\"");
                                 String NAPExp = HttpUtility.UrlEncode(getString("name=\"NAPExp\" id=\"NAPExp\" value=\"([^\"]+)\""));

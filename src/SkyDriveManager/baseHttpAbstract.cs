@@ -96,7 +96,7 @@ namespace SkyDriveManager
         public bool dontEscape = false;
 
         public FileStream _saveStream;
-        public Stream _fileStream;
+        public Stream _responseStream;
 
         public double bytesPerSecond=0;
         public double realBytesPerSecond=0;
@@ -842,7 +842,7 @@ namespace SkyDriveManager
                     return MyGetFile(fileUrl, method, cookie);
                 }
                 #endregion
-                _fileStream = _httpWebResponse.GetResponseStream();
+                _responseStream = _httpWebResponse.GetResponseStream();
 
                 if ((tagFilePath != "") && File.Exists(tagFilePath))
                 {
@@ -918,7 +918,7 @@ namespace SkyDriveManager
                 downloadProgressTimer.Start();                
                 while (bytesLeft > 0)
                 {
-                    int bytesRead = _fileStream.Read(buffer, 0, buffer.Length);
+                    int bytesRead = _responseStream.Read(buffer, 0, buffer.Length);
 
                     // The loop also ends on a zero-length read before the expected byte count
                     // arrives. The size check after the loop then reports the file as incomplete.
@@ -937,7 +937,7 @@ namespace SkyDriveManager
                     {
                         OnReportMessage(1,"使用者停止");
                         downloadProgressTimer.Stop();
-                        _fileStream.Close();
+                        _responseStream.Close();
                         _httpWebResponse.Close();
                         _saveStream.Close();                        
                         return false;
@@ -996,9 +996,9 @@ namespace SkyDriveManager
                 {
                     _httpWebResponse.Close();
                 }
-                if (_fileStream != null)
+                if (_responseStream != null)
                 {
-                    _fileStream.Close();
+                    _responseStream.Close();
                 }
                 if (_saveStream != null)
                 {
@@ -1023,9 +1023,9 @@ namespace SkyDriveManager
                 {
                     _httpWebResponse.Close();
                 }
-                if (_fileStream != null)
+                if (_responseStream != null)
                 {
-                    _fileStream.Close();
+                    _responseStream.Close();
                 }
                 if (_saveStream != null)
                 {
@@ -1047,9 +1047,9 @@ namespace SkyDriveManager
                 {
                     _httpWebResponse.Close();
                 }
-                if (_fileStream != null)
+                if (_responseStream != null)
                 {
-                    _fileStream.Close();
+                    _responseStream.Close();
                 }
                 if (_saveStream != null)
                 {

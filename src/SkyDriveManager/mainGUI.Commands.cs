@@ -124,7 +124,7 @@ namespace SkyDriveManager
 
         private void toolStripMenuItem44_Click(object sender, EventArgs e)
         {
-            moveButtomItems();
+            moveBottomItems();
         }
         /// <summary>
         /// Moves each selected download up one row by swapping it with the row above.
@@ -745,7 +745,7 @@ namespace SkyDriveManager
             }
         }
 
-        private void moveButtomItems()
+        private void moveBottomItems()
         {
             if (myListView5.Focused)
             {

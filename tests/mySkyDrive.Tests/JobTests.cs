@@ -45,7 +45,7 @@ namespace mySkyDrive.Tests
             Window.Get<TabControl>(gui, "tabControl1").SelectedIndex = 1;
             Window.Get<ListView>(gui, "myListView3").Focus();
             Assert.True(Window.Get<ListView>(gui, "myListView3").Focused);
-            foreach (string move in new[] { "moveUpItems", "moveTopItems", "moveDownItems", "moveButtomItems" }) Window.Call(gui, move);
+            foreach (string move in new[] { "moveUpItems", "moveTopItems", "moveDownItems", "moveBottomItems" }) Window.Call(gui, move);
             Window.Get<ListView>(gui, "myListView4").Focus();
             Window.Call(gui, "deleteToolStripMenuItem_Click", null, null);
             queue.Add(one);

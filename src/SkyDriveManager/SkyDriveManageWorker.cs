@@ -491,7 +491,7 @@ namespace SkyDriveManager
 
             //get folder 
             getMoveFolderList();
-            OnAddFolderItem(folderName, folderLink);
+            OnAddFolderItem(moveFolderNames, moveFolderLinks);
 
             OnActionComplete(true,false);
             return true;
@@ -584,7 +584,7 @@ namespace SkyDriveManager
 
             //get folder 
             getMoveFolderList();
-            OnAddFolderItem(folderName, folderLink);
+            OnAddFolderItem(moveFolderNames, moveFolderLinks);
 
             OnActionComplete(true, false);
 
@@ -636,7 +636,7 @@ namespace SkyDriveManager
 
             //get folder 
             getMoveFolderList();
-            OnAddFolderItem(folderName, folderLink);
+            OnAddFolderItem(moveFolderNames, moveFolderLinks);
 
             OnActionComplete(true,false);
 
@@ -753,7 +753,7 @@ namespace SkyDriveManager
 
             //get folder 
             getMoveFolderList();
-            OnAddFolderItem(folderName, folderLink);
+            OnAddFolderItem(moveFolderNames, moveFolderLinks);
 
             OnActionComplete(true, false);
 

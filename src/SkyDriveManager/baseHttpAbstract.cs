@@ -1963,10 +1963,10 @@ namespace SkyDriveManager
             }
         }
         //---------------------------------------------------------------
-        public List<string> folderName = new List<string>();
-        public List<string> folderLink = new List<string>();
+        public List<string> moveFolderNames = new List<string>();
+        public List<string> moveFolderLinks = new List<string>();
         /// <summary>
-        /// Appends move-target links and their decoded ids to folderLink and folderName without
+        /// Appends move-target links and their decoded ids to moveFolderLinks and moveFolderNames without
         /// clearing earlier results.
         /// </summary>
         public bool getMoveFolderList()
@@ -1977,8 +1977,8 @@ namespace SkyDriveManager
             {
                 for (int i = 0; i < mc.Count; i++)
                 {
-                    folderLink.Add(mc[i].Groups[1].Value);
-                    folderName.Add(decodeString(mc[i].Groups[2].Value));
+                    moveFolderLinks.Add(mc[i].Groups[1].Value);
+                    moveFolderNames.Add(decodeString(mc[i].Groups[2].Value));
                 }
                 return true;
             }

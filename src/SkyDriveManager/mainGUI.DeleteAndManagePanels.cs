@@ -435,7 +435,7 @@ namespace SkyDriveManager
         }
         /// <summary>
         /// Starts the worker for one waiting job. The job's account is looked up first. If that
-        /// account is running, its UploadCount goes up and the worker is started. Any other state
+        /// account is signed in, its UploadCount goes up and the worker is started. Any other state
         /// of a matching account returns early and leaves the job as it is.
         /// </summary>
         private void startDelete(int index)
@@ -447,16 +447,16 @@ namespace SkyDriveManager
             {
                 if (accountInstanceList[i].UserAccount == account)
                 {
-                    if (accountInstanceList[i].Status == (int)UploadStatus.進行中)
+                    if (accountInstanceList[i].Status == 2)//已登入
                     {
                         accountInstanceList[i].UploadCount++;
                         ai = accountInstanceList[i];
                         break;
                     }
-                    else if (accountInstanceList[i].Status != (int)UploadStatus.等待中 && accountInstanceList[i].Status != (int)UploadStatus.失敗)
+                    else if (accountInstanceList[i].Status != 1 && accountInstanceList[i].Status != 4)//登入中、等候登入中
                     {
                         virtualDeleteItemList[index].addEvent(0, "登入帳號中...");
-                        accountInstanceList[i].Status = (int)UploadStatus.失敗;
+                        accountInstanceList[i].Status = 4;//等候登入中
                         accountInstanceItem[i] = accountInstanceList[i].getInItemFormat();
                         return;
                     }

@@ -131,7 +131,7 @@ namespace SkyDriveManager
                 // of the three has focus, nothing happens.
                 for (counter = 0; counter < virtualDownloadItemList.Count; counter++)
                 {
-                    if (virtualDownloadItemList[counter].Status == 2)//下載中
+                    if (virtualDownloadItemList[counter].Status == (int)downloadInstance.STATE.WORKING)//下載中
                     {
                         for (counter2 = 0; counter2 < downloadWorkerThreadList.Count; counter2++)
                         {
@@ -145,9 +145,9 @@ namespace SkyDriveManager
                             }
                         }
                     }
-                    else if (virtualDownloadItemList[counter].Status == 1)//等待中
+                    else if (virtualDownloadItemList[counter].Status == (int)downloadInstance.STATE.WAITING_FOR_START)//等待中
                     {
-                        virtualDownloadItemList[counter].Status = 0;
+                        virtualDownloadItemList[counter].Status = (int)downloadInstance.STATE.FORBIDDEN;
                     }
                 }
                 #endregion
@@ -157,7 +157,7 @@ namespace SkyDriveManager
                 #region 結束上傳工作
                 for (counter = 0; counter < virtualUploadItemList.Count; counter++)
                 {
-                    if (virtualUploadItemList[counter].Status == 2)
+                    if (virtualUploadItemList[counter].Status == (int)uploadInstance.STATE.WORKING)
                     {
                         for (counter2 = 0; counter2 < uploadWorkerThreadList.Count; counter2++)
                         {
@@ -167,9 +167,9 @@ namespace SkyDriveManager
                             }
                         }
                     }
-                    else if (virtualUploadItemList[counter].Status == 1)
+                    else if (virtualUploadItemList[counter].Status == (int)uploadInstance.STATE.WAITING_FOR_START)
                     {
-                        virtualUploadItemList[counter].Status = 0;
+                        virtualUploadItemList[counter].Status = (int)uploadInstance.STATE.FORBIDDEN;
                     }
                 }
 
@@ -513,11 +513,11 @@ namespace SkyDriveManager
                     // job ends as completed (3) or failed (4) and a matching log line is added.
                     if(userStop)
                     {
-                        virtualDownloadItemList[updateIndex].Status = 0;
+                        virtualDownloadItemList[updateIndex].Status = (int)downloadInstance.STATE.FORBIDDEN;
                     }
                     else
                     {
-                        virtualDownloadItemList[updateIndex].Status = success ? 3 : 4;
+                        virtualDownloadItemList[updateIndex].Status = success ? (int)downloadInstance.STATE.COMPLETED : (int)downloadInstance.STATE.ERROR;
                         virtualDownloadItemList[updateIndex].addEvent(success ? 0 : 1, success ? "下载完成" : "下载失败");
                     }
                     virtualDownloadItemList[updateIndex].DownloadSpeed = "";
@@ -605,10 +605,10 @@ namespace SkyDriveManager
                 // Waiting (1) and downloading (2) are written as paused (0), because no worker
                 // thread survives a restart; a reloaded queue never starts jobs by itself until
                 // the user starts them again.
-                if (tempStatus == 1 || tempStatus == 2)
+                if (tempStatus == (int)downloadInstance.STATE.WAITING_FOR_START || tempStatus == (int)downloadInstance.STATE.WORKING)
                 {
                     //等待中與下載中一律用暫停取代
-                    tempStatus = 0;
+                    tempStatus = (int)downloadInstance.STATE.FORBIDDEN;
                 }
                 JobState.InnerText = tempStatus.ToString();
                 Description.InnerText = a.Description;
@@ -710,7 +710,7 @@ namespace SkyDriveManager
             
             // The status is set to downloading before the thread starts, so the next check does
             // not pick the same job again.
-            virtualDownloadItemList[index].Status = 2;
+            virtualDownloadItemList[index].Status = (int)downloadInstance.STATE.WORKING;
 
             System.DateTime currentTime = System.DateTime.Now;
             string timeFormat = "yyyy-MM-dd HH:mm:ss";
@@ -739,7 +739,7 @@ namespace SkyDriveManager
             double _totalDownloadSpeed = 0;
             foreach (downloadInstance a in virtualDownloadItemList)
             {
-                if (a.Status == 2)
+                if (a.Status == (int)downloadInstance.STATE.WORKING)
                 {
                     // Only running jobs count toward the total. A job that has finished has its
                     // speed reset to 0 in DownloadCompleted.
@@ -765,7 +765,7 @@ namespace SkyDriveManager
                 {
                     break;
                 }
-                if (virtualDownloadItemList[counter].Status == 1)
+                if (virtualDownloadItemList[counter].Status == (int)downloadInstance.STATE.WAITING_FOR_START)
                 {
                     startDownload(counter);
                 }
@@ -804,8 +804,8 @@ namespace SkyDriveManager
             {
                 // Start applies only to paused or failed jobs (any status other than 1, 2 or 3);
                 // finished jobs are left alone, and restart is the way to run them again.
-                if (virtualDownloadItemList[a].Status != 1 && virtualDownloadItemList[a].Status != 2 && virtualDownloadItemList[a].Status != 3)
-                    virtualDownloadItemList[a].Status = 1;
+                if (virtualDownloadItemList[a].Status != (int)downloadInstance.STATE.WAITING_FOR_START && virtualDownloadItemList[a].Status != (int)downloadInstance.STATE.WORKING && virtualDownloadItemList[a].Status != (int)downloadInstance.STATE.COMPLETED)
+                    virtualDownloadItemList[a].Status = (int)downloadInstance.STATE.WAITING_FOR_START;
             }
         }
         /// <summary>
@@ -817,8 +817,8 @@ namespace SkyDriveManager
             {
                 // Unlike start, restart also re-queues completed jobs (3); only jobs already
                 // waiting or running are skipped.
-                if (virtualDownloadItemList[a].Status != 1 && virtualDownloadItemList[a].Status != 2)
-                    virtualDownloadItemList[a].Status = 1;
+                if (virtualDownloadItemList[a].Status != (int)downloadInstance.STATE.WAITING_FOR_START && virtualDownloadItemList[a].Status != (int)downloadInstance.STATE.WORKING)
+                    virtualDownloadItemList[a].Status = (int)downloadInstance.STATE.WAITING_FOR_START;
             }
         }
         /// <summary>
@@ -832,7 +832,7 @@ namespace SkyDriveManager
                 int counter2 = _selectedIndex[counter];
                 // A running job is asked to stop and its status changes later, in
                 // DownloadCompleted; a waiting job is simply set back to paused.
-                if (virtualDownloadItemList[counter2].Status == 2)//下載中
+                if (virtualDownloadItemList[counter2].Status == (int)downloadInstance.STATE.WORKING)//下載中
                 {
                     for (int a = 0; a < downloadWorkerThreadList.Count; a++)
                     {
@@ -843,9 +843,9 @@ namespace SkyDriveManager
                         }
                     }
                 }
-                else if (virtualDownloadItemList[counter2].Status == 1)//等待中
+                else if (virtualDownloadItemList[counter2].Status == (int)downloadInstance.STATE.WAITING_FOR_START)//等待中
                 {
-                    virtualDownloadItemList[counter2].Status = 0;
+                    virtualDownloadItemList[counter2].Status = (int)downloadInstance.STATE.FORBIDDEN;
                 }
             }
         }
@@ -877,7 +877,7 @@ namespace SkyDriveManager
                 int counter2 = _tempList[counter];
                 // A running job cannot be removed right away; it is flagged Delete and removed by
                 // DownloadCompleted once its worker has stopped.
-                if (virtualDownloadItemList[counter2].Status == 2)//下載中
+                if (virtualDownloadItemList[counter2].Status == (int)downloadInstance.STATE.WORKING)//下載中
                 {
                     for (int a = 0; a < downloadWorkerThreadList.Count; a++)
                     {

@@ -126,11 +126,11 @@ namespace SkyDriveManager
             {
                 // As startAllJob: every job not queued, running or done is queued.
                 foreach (uploadInstance item in virtualUploadItemList)
-                    if (item.Status == 0 || item.Status == 4) item.Status = 1;
+                    if (item.Status == (int)uploadInstance.STATE.FORBIDDEN || item.Status == (int)uploadInstance.STATE.ERROR) item.Status = (int)uploadInstance.STATE.WAITING_FOR_START;
                 foreach (downloadInstance item in virtualDownloadItemList)
-                    if (item.Status == 0 || item.Status == 4) item.Status = 1;
+                    if (item.Status == (int)downloadInstance.STATE.FORBIDDEN || item.Status == (int)downloadInstance.STATE.ERROR) item.Status = (int)downloadInstance.STATE.WAITING_FOR_START;
                 foreach (deleteInstance item in virtualDeleteItemList)
-                    if (item.Status == 0 || item.Status == 4) item.Status = 1;
+                    if (item.Status == (int)UploadStatus.停止 || item.Status == (int)UploadStatus.失敗) item.Status = (int)UploadStatus.等待中;
             }
 
             _newUploadGUI = new newUploadGUI();

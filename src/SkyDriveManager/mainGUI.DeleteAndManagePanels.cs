@@ -383,7 +383,7 @@ namespace SkyDriveManager
                 uJobAccount.InnerText = di.UploadAccount;
                 uJobLink.InnerText = di.Url;
 
-                XmlElement jobStete = xmldoc.CreateElement("JobState");
+                XmlElement jobState = xmldoc.CreateElement("JobState");
                 int state = di.Status;
                 // Waiting and running jobs are stored as stopped. After a reload nothing starts by
                 // itself, because checkDeletePanel only starts waiting jobs.
@@ -391,12 +391,12 @@ namespace SkyDriveManager
                 {
                     state = (int)UploadStatus.停止;
                 }
-                jobStete.InnerText = state.ToString();
+                jobState.InnerText = state.ToString();
 
                 job.AppendChild(uFileName);
                 job.AppendChild(uJobAccount);
                 job.AppendChild(uJobLink);
-                job.AppendChild(jobStete);
+                job.AppendChild(jobState);
 
                 xmldoc.DocumentElement.AppendChild(job);
             }

@@ -848,8 +848,7 @@ namespace SkyDriveManager
 
             // The browse request is passed to the manage thread as a text command: "browse "
             // followed by the folder Url.
-            string job = "browse " + fi.Url;
-            createManageThread(job);
+            createManageThread("browse " + fi.Url);
 
             ((TreeView)sender).SelectedNode.ExpandAll();
             ReportLogMessage(0, ((TreeView)sender).SelectedNode.ImageIndex.ToString());
@@ -1082,9 +1081,7 @@ namespace SkyDriveManager
         /// </summary>
         private void addEvent(int messageType, string message)
         {
-            DateTime now = DateTime.Now;
-            string format = "yyyy-MM-dd HH:mm:ss";
-            ListViewItem item = new ListViewItem(now.ToString(format));
+            ListViewItem item = new ListViewItem(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
 
             item.SubItems.Add(message);
             if (messageType == 0)

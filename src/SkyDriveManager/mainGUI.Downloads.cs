@@ -527,9 +527,7 @@ namespace SkyDriveManager
                     // EndTime it had before.
                     if (success)
                     {
-                        System.DateTime currentTime = System.DateTime.Now;
-                        string timeFormat = "yyyy-MM-dd HH:mm:ss";
-                        virtualDownloadItemList[updateIndex].EndTime = currentTime.ToString(timeFormat);
+                        virtualDownloadItemList[updateIndex].EndTime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     }
                     
                     #region 刪除工作
@@ -712,9 +710,7 @@ namespace SkyDriveManager
             // not pick the same job again.
             virtualDownloadItemList[index].Status = (int)downloadInstance.STATE.WORKING;
 
-            System.DateTime currentTime = System.DateTime.Now;
-            string timeFormat = "yyyy-MM-dd HH:mm:ss";
-            virtualDownloadItemList[index].StartTime = currentTime.ToString(timeFormat);
+            virtualDownloadItemList[index].StartTime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
 
             SkyDriveDownloadWorker _downloadWorker = new SkyDriveDownloadWorker(this, downloadProgress, downloadMessage, downloadDataUpdate, downloadCompleted, virtualDownloadItemList[index], exeLocalPath);
 

@@ -663,22 +663,19 @@ namespace SkyDriveManager
                 // alongside jobs added later.
                 downloadInstance downloadJob = new downloadInstance(downloadObjectCounter, tempJobLink, _tempFileName, tempJobLabel, tempSaveDirectrory, tempJobState);
 
-                System.Type _nodeType=typeof(XmlNode);
                 XmlNode Description=a.SelectSingleNode("Description");
                 
-                // IsInstanceOfType returns false for null, so this works as a null check on the
-                // optional node.
-                if(_nodeType.IsInstanceOfType(Description))
+                if(Description != null)
                 {
                     downloadJob.Description=Description.InnerText;
                 }
                 XmlNode StartTime=a.SelectSingleNode("StartTime");
-                if(_nodeType.IsInstanceOfType(StartTime))
+                if(StartTime != null)
                 {
                     downloadJob.StartTime=StartTime.InnerText;
                 }
                 XmlNode EndTime=a.SelectSingleNode("EndTime");
-                if(_nodeType.IsInstanceOfType(EndTime))
+                if(EndTime != null)
                 {
                     downloadJob.EndTime=EndTime.InnerText;
                 }

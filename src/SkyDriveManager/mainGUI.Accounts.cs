@@ -256,7 +256,7 @@ namespace SkyDriveManager
                     {
                         if (loginThreadList[j].Name == accountInstanceList[index].InstanceID.ToString())
                         {
-                            loginList[j].requestStop();
+                            loginWorkerList[j].requestStop();
                         }
                     }
                 }
@@ -314,7 +314,7 @@ namespace SkyDriveManager
                     {
                         if (loginThreadList[j].Name == accountInstanceList[index].InstanceID.ToString())
                         {
-                            loginList[j].requestStop();
+                            loginWorkerList[j].requestStop();
                         }
                     }
                 }
@@ -363,7 +363,7 @@ namespace SkyDriveManager
             thread.Name = a.InstanceID.ToString();
             thread.Start();
             loginThreadList.Add(thread);
-            loginList.Add(worker);
+            loginWorkerList.Add(worker);
         }
 
         private void ReportLoginMessage(int instanceID, int messageType, string message)
@@ -411,7 +411,7 @@ namespace SkyDriveManager
                 if (loginThreadList[i].Name == instanceID.ToString())
                 {
                     loginThreadList.RemoveAt(i);
-                    loginList.RemoveAt(i);
+                    loginWorkerList.RemoveAt(i);
                 }
             }
             int index = getAccountInstanceIDInList(instanceID);

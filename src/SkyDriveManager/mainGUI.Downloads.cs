@@ -190,7 +190,7 @@ namespace SkyDriveManager
                             // Login threads are named after the account's InstanceID.
                             if (loginThreadList[counter2].Name == accountInstanceList[counter].InstanceID.ToString())
                             {
-                                loginList[counter2].requestStop();
+                                loginWorkerList[counter2].requestStop();
                             }
                         }
                     }

@@ -37,7 +37,7 @@ namespace SkyDriveManager
         List<Thread> deleteWorkerThreadList = new List<Thread>();
         List<SkyDriveDeleteWorker> _deleteWorkerList = new List<SkyDriveDeleteWorker>();
         List<Thread> loginThreadList = new List<Thread>();
-        List<SkyDriveLoginWorker> loginList = new List<SkyDriveLoginWorker>();
+        List<SkyDriveLoginWorker> loginWorkerList = new List<SkyDriveLoginWorker>();
 
         int uploadObjectCounter = 0;
         int completedUploadObjectCounter = 0;
@@ -166,7 +166,7 @@ namespace SkyDriveManager
         private void mainGUI_FormClosing(object sender, FormClosingEventArgs e)
         {
             updateUITimer.Stop();
-            foreach (SkyDriveLoginWorker worker in loginList) worker.requestStop();
+            foreach (SkyDriveLoginWorker worker in loginWorkerList) worker.requestStop();
             foreach (SkyDriveUploadWorker worker in _uploadWorkerList) worker.requestStop();
             foreach (SkyDriveDownloadWorker worker in _downloadWorkerList) worker.requestStop();
             foreach (SkyDriveDeleteWorker worker in _deleteWorkerList) worker.requestStop();

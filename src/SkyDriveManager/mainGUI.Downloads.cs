@@ -793,12 +793,12 @@ namespace SkyDriveManager
         /// </summary>
         private void startDown()
         {
-            foreach (int a in myListView5.SelectedIndices)
+            foreach (int index in myListView5.SelectedIndices)
             {
                 // Start applies only to paused or failed jobs (any status other than 1, 2 or 3);
                 // finished jobs are left alone, and restart is the way to run them again.
-                if (virtualDownloadItemList[a].Status != (int)downloadInstance.STATE.WAITING_FOR_START && virtualDownloadItemList[a].Status != (int)downloadInstance.STATE.WORKING && virtualDownloadItemList[a].Status != (int)downloadInstance.STATE.COMPLETED)
-                    virtualDownloadItemList[a].Status = (int)downloadInstance.STATE.WAITING_FOR_START;
+                if (virtualDownloadItemList[index].Status != (int)downloadInstance.STATE.WAITING_FOR_START && virtualDownloadItemList[index].Status != (int)downloadInstance.STATE.WORKING && virtualDownloadItemList[index].Status != (int)downloadInstance.STATE.COMPLETED)
+                    virtualDownloadItemList[index].Status = (int)downloadInstance.STATE.WAITING_FOR_START;
             }
         }
         /// <summary>
@@ -806,12 +806,12 @@ namespace SkyDriveManager
         /// </summary>
         private void reStartDown()
         {
-            foreach (int a in myListView5.SelectedIndices)
+            foreach (int index in myListView5.SelectedIndices)
             {
                 // Unlike start, restart also re-queues completed jobs (3); only jobs already
                 // waiting or running are skipped.
-                if (virtualDownloadItemList[a].Status != (int)downloadInstance.STATE.WAITING_FOR_START && virtualDownloadItemList[a].Status != (int)downloadInstance.STATE.WORKING)
-                    virtualDownloadItemList[a].Status = (int)downloadInstance.STATE.WAITING_FOR_START;
+                if (virtualDownloadItemList[index].Status != (int)downloadInstance.STATE.WAITING_FOR_START && virtualDownloadItemList[index].Status != (int)downloadInstance.STATE.WORKING)
+                    virtualDownloadItemList[index].Status = (int)downloadInstance.STATE.WAITING_FOR_START;
             }
         }
         /// <summary>
@@ -822,23 +822,23 @@ namespace SkyDriveManager
             ListView.SelectedIndexCollection _selectedIndex = myListView5.SelectedIndices;
             for (int counter = 0; counter < _selectedIndex.Count; counter++)
             {
-                int counter2 = _selectedIndex[counter];
+                int index = _selectedIndex[counter];
                 // A running job is asked to stop and its status changes later, in
                 // DownloadCompleted; a waiting job is simply set back to paused.
-                if (virtualDownloadItemList[counter2].Status == (int)downloadInstance.STATE.WORKING)//下載中
+                if (virtualDownloadItemList[index].Status == (int)downloadInstance.STATE.WORKING)//下載中
                 {
-                    for (int a = 0; a < downloadWorkerThreadList.Count; a++)
+                    for (int j = 0; j < downloadWorkerThreadList.Count; j++)
                     {
-                        if (downloadWorkerThreadList[a].Name == virtualDownloadItemList[counter2].Url)
+                        if (downloadWorkerThreadList[j].Name == virtualDownloadItemList[index].Url)
                         {
                             //已送下載
-                            _downloadWorkerList[a].requestStop();
+                            _downloadWorkerList[j].requestStop();
                         }
                     }
                 }
-                else if (virtualDownloadItemList[counter2].Status == (int)downloadInstance.STATE.WAITING_FOR_START)//等待中
+                else if (virtualDownloadItemList[index].Status == (int)downloadInstance.STATE.WAITING_FOR_START)//等待中
                 {
-                    virtualDownloadItemList[counter2].Status = (int)downloadInstance.STATE.FORBIDDEN;
+                    virtualDownloadItemList[index].Status = (int)downloadInstance.STATE.FORBIDDEN;
                 }
             }
         }
@@ -867,24 +867,24 @@ namespace SkyDriveManager
             // were.
             for (int counter = _tempList.Count - 1; counter >= 0; counter--)
             {
-                int counter2 = _tempList[counter];
+                int index = _tempList[counter];
                 // A running job cannot be removed right away; it is flagged Delete and removed by
                 // DownloadCompleted once its worker has stopped.
-                if (virtualDownloadItemList[counter2].Status == (int)downloadInstance.STATE.WORKING)//下載中
+                if (virtualDownloadItemList[index].Status == (int)downloadInstance.STATE.WORKING)//下載中
                 {
-                    for (int a = 0; a < downloadWorkerThreadList.Count; a++)
+                    for (int j = 0; j < downloadWorkerThreadList.Count; j++)
                     {
-                        if (downloadWorkerThreadList[a].Name == virtualDownloadItemList[counter2].Url)
+                        if (downloadWorkerThreadList[j].Name == virtualDownloadItemList[index].Url)
                         {
                             //已送下載
-                            virtualDownloadItemList[counter2].Delete = true;
-                            _downloadWorkerList[a].requestStop();
+                            virtualDownloadItemList[index].Delete = true;
+                            _downloadWorkerList[j].requestStop();
                         }
                     }
                 }
                 else
                 {
-                    virtualDownloadItemList.RemoveAt(counter2);
+                    virtualDownloadItemList.RemoveAt(index);
                     myListView5.VirtualListSize -= 1;
                 }
             }

@@ -102,7 +102,7 @@ namespace SkyDriveManager
 
     delegate void deleteFolder(int treeNodeID);
 
-    delegate void renameFolder(int nodeID, string nodeNewNama, string nodeNewUrl);
+    delegate void renameFolder(int nodeID, string nodeNewName, string nodeNewUrl);
 
     delegate void deleteFile(string _url);
 

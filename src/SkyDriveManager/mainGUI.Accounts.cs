@@ -178,7 +178,7 @@ namespace SkyDriveManager
         /// <summary>
         /// The account's index in the list by its InstanceID, -1 when it is gone.
         /// </summary>
-        private int getAccountInstanceIDInList(int instanceID)
+        private int findIndexInAccountList(int instanceID)
         {
             for (int i = 0; i < accountInstanceList.Count; i++)
             {
@@ -368,7 +368,7 @@ namespace SkyDriveManager
 
         private void ReportLoginMessage(int instanceID, int messageType, string message)
         {
-            int index = getAccountInstanceIDInList(instanceID);
+            int index = findIndexInAccountList(instanceID);
             if (index != -1)
             {
                 accountInstanceList[index].addEvent(messageType, message);
@@ -377,7 +377,7 @@ namespace SkyDriveManager
 
         private void ReportAccountSpace(int instanceID, double usedSize, double totalSize)
         {
-            int index = getAccountInstanceIDInList(instanceID);
+            int index = findIndexInAccountList(instanceID);
             if (index == -1) return;
             accountInstanceList[index].UsedSize = usedSize;
             accountInstanceList[index].TotalSize = totalSize;
@@ -390,7 +390,7 @@ namespace SkyDriveManager
 
         private void ReturnCookieSession(int instanceID, List<myCookie> session)
         {
-            int index = getAccountInstanceIDInList(instanceID);
+            int index = findIndexInAccountList(instanceID);
             if (index == -1) return;
             accountInstanceList[index].MySession = session;
             saveAccounts();
@@ -398,7 +398,7 @@ namespace SkyDriveManager
 
         private void ReturnHomeUrl(int instanceID, string homeUrl)
         {
-            int index = getAccountInstanceIDInList(instanceID);
+            int index = findIndexInAccountList(instanceID);
             if (index == -1) return;
             accountInstanceList[index].HomeUrl = homeUrl;
             accountInstanceItem[index] = accountInstanceList[index].getInItemFormat();
@@ -414,7 +414,7 @@ namespace SkyDriveManager
                     loginWorkerList.RemoveAt(i);
                 }
             }
-            int index = getAccountInstanceIDInList(instanceID);
+            int index = findIndexInAccountList(instanceID);
             if (index == -1) return;
             accountInstance a = accountInstanceList[index];
             if (userStop)

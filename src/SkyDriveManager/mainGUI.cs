@@ -690,7 +690,7 @@ namespace SkyDriveManager
                 // The account's running upload count is lowered whether or not the upload was
                 // still found in the queue. This keeps the count in step with every completed
                 // worker.
-                int accountIndex = getAccountInstanceIDInList(_accountID);
+                int accountIndex = findIndexInAccountList(_accountID);
                 if (accountIndex != -1)
                 {
                     accountInstanceList[accountIndex].UploadCount -= 1;

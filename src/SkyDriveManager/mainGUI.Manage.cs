@@ -558,7 +558,7 @@ namespace SkyDriveManager
             }
             foreach (int index in checkedList)
             {
-                downloadInstance di = new downloadInstance(downloadObjectCounter++, virtualFileInstanceList[index].Url, "", "", _config.DefaultDownloadDirectory, 1);
+                downloadInstance di = new downloadInstance(downloadObjectCounter++, virtualFileInstanceList[index].Url, "", "", _config.DefaultDownloadDirectory, (int)downloadInstance.STATE.WAITING_FOR_START);
                 virtualDownloadItemList.Add(di);
             }
             myListView5.VirtualListSize += checkedList.Count;

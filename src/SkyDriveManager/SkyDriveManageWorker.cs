@@ -225,14 +225,14 @@ namespace SkyDriveManager
             }
             // Each form post must send back the view state and canary token from the page just
             // fetched, so the GET always comes first.
-            string __VIEWSTATE = getString("name=\"__VIEWSTATE\".+?value=\"(.+?)\"");
+            string viewState = getString("name=\"__VIEWSTATE\".+?value=\"(.+?)\"");
             string canary = getString("name=\"canary\" value=\"(.+?)\"");
-            if ((string.IsNullOrEmpty(__VIEWSTATE)) || (string.IsNullOrEmpty(canary))) {
+            if ((string.IsNullOrEmpty(viewState)) || (string.IsNullOrEmpty(canary))) {
                 OnReportMessage(1, "找不到 VIEWSTATE/canary 字段");
                 return false;
             }
             //urlencode for add folder first
-            __VIEWSTATE = "__VIEWSTATE=" + HttpUtility.UrlEncode(__VIEWSTATE);
+            viewState = "__VIEWSTATE=" + HttpUtility.UrlEncode(viewState);
             canary = "&canary=" + HttpUtility.UrlEncode(canary);
 
             string folder = "";
@@ -244,7 +244,7 @@ namespace SkyDriveManager
                 folder = "&itemName=" + HttpUtility.UrlEncode(folderName);
             }
 
-            postData = __VIEWSTATE + canary + folder;
+            postData = viewState + canary + folder;
             if (!GetHtml(urlString, "POST")) {
                 return false;
             }
@@ -270,19 +270,19 @@ namespace SkyDriveManager
             if (!GetHtml(urlString, "GET")) {
                 return false;
             }
-            string __VIEWSTATE = getString("name=\"__VIEWSTATE\".+?value=\"(.+?)\"");
+            string viewState = getString("name=\"__VIEWSTATE\".+?value=\"(.+?)\"");
             string canary = getString("name=\"canary\" value=\"(.+?)\"");
-            if ((string.IsNullOrEmpty(__VIEWSTATE)) || (string.IsNullOrEmpty(canary))) {
+            if ((string.IsNullOrEmpty(viewState)) || (string.IsNullOrEmpty(canary))) {
                 OnReportMessage(1, "找不到 VIEWSTATE/canary 字段");
                 return false;
             }
 
-            __VIEWSTATE = "__VIEWSTATE=" + HttpUtility.UrlEncode(__VIEWSTATE);
+            viewState = "__VIEWSTATE=" + HttpUtility.UrlEncode(viewState);
             canary = "&canary=" + HttpUtility.UrlEncode(canary);
 
             string folder = "&itemName=" + HttpUtility.UrlEncode(newFolderName);
             
-            postData = __VIEWSTATE + canary + folder;
+            postData = viewState + canary + folder;
 
             if (!GetHtml(urlString, "POST")) {
                 return false;
@@ -307,18 +307,18 @@ namespace SkyDriveManager
                 return false;
             }
 
-            string __VIEWSTATE = getString("name=\"__VIEWSTATE\".+?value=\"(.+?)\"");
+            string viewState = getString("name=\"__VIEWSTATE\".+?value=\"(.+?)\"");
             string canary = getString("name=\"canary\" value=\"(.+?)\"");
             string postVerb = "&postVerb=deleteItem";
-            if ((string.IsNullOrEmpty(__VIEWSTATE)) || (string.IsNullOrEmpty(canary))) {
+            if ((string.IsNullOrEmpty(viewState)) || (string.IsNullOrEmpty(canary))) {
                 OnReportMessage(1, "找不到 VIEWSTATE/canary 字段");
                 return false;
             }
 
-            __VIEWSTATE = "__VIEWSTATE=" + HttpUtility.UrlEncode(__VIEWSTATE);
+            viewState = "__VIEWSTATE=" + HttpUtility.UrlEncode(viewState);
             canary = "&canary=" + HttpUtility.UrlEncode(canary);
 
-            postData = __VIEWSTATE + canary + postVerb;
+            postData = viewState + canary + postVerb;
 
             if (!GetHtml(urlString, "POST")) {
                 return false;
@@ -360,19 +360,19 @@ namespace SkyDriveManager
                     return false;
                 }
 
-                string __VIEWSTATE = getString("name=\"__VIEWSTATE\".+?value=\"(.+?)\"");
+                string viewState = getString("name=\"__VIEWSTATE\".+?value=\"(.+?)\"");
                 string canary = getString("name=\"canary\" value=\"(.+?)\"");
 
                 string postVerb = "&postVerb=deleteItem";
-                if ((string.IsNullOrEmpty(__VIEWSTATE)) || (string.IsNullOrEmpty(canary))) {
+                if ((string.IsNullOrEmpty(viewState)) || (string.IsNullOrEmpty(canary))) {
                     OnReportMessage(1, "找不到 VIEWSTATE/canary 字段");
                     return false;
                 }
 
-                __VIEWSTATE = "__VIEWSTATE=" + HttpUtility.UrlEncode(__VIEWSTATE);
+                viewState = "__VIEWSTATE=" + HttpUtility.UrlEncode(viewState);
                 canary = "&canary=" + HttpUtility.UrlEncode(canary);
 
-                postData = __VIEWSTATE + canary + postVerb;
+                postData = viewState + canary + postVerb;
 
                 if (!GetHtml(link, "POST")) {
                     return false;
@@ -408,12 +408,12 @@ namespace SkyDriveManager
                 return false;
             }
 
-            string __VIEWSTATE = getString("name=\"__VIEWSTATE\".+?value=\"(.+?)\"");
+            string viewState = getString("name=\"__VIEWSTATE\".+?value=\"(.+?)\"");
             string canary = getString("name=\"canary\" value=\"(.+?)\"");
 
             string nameString = "&itemName=" + HttpUtility.UrlEncode(itemName);
 
-            if ((string.IsNullOrEmpty(__VIEWSTATE)) || (string.IsNullOrEmpty(canary))){
+            if ((string.IsNullOrEmpty(viewState)) || (string.IsNullOrEmpty(canary))){
                 OnReportMessage(1, "找不到 VIEWSTATE/canary 字段");
                 return false;
             }
@@ -424,10 +424,10 @@ namespace SkyDriveManager
                 return false;
             }
 
-            __VIEWSTATE = "__VIEWSTATE=" + HttpUtility.UrlEncode(__VIEWSTATE);
+            viewState = "__VIEWSTATE=" + HttpUtility.UrlEncode(viewState);
             canary = "&canary=" + HttpUtility.UrlEncode(canary);
 
-            postData = __VIEWSTATE + canary + nameString;
+            postData = viewState + canary + nameString;
 
             string urlString = nowLink.Replace("self.aspx", "rename.aspx");
 
@@ -512,21 +512,21 @@ namespace SkyDriveManager
                 return false;
             }
 
-            string __VIEWSTATE = getString("name=\"__VIEWSTATE\".+?value=\"(.+?)\"");
+            string viewState = getString("name=\"__VIEWSTATE\".+?value=\"(.+?)\"");
             string canary = getString("name=\"canary\" value=\"(.+?)\"");
 
             string nowString = "&linkClicked=true&newFolderButtonClicked=&FolderAccessType=Private&LiveFolderName=";
 
-            if ((string.IsNullOrEmpty(__VIEWSTATE)) || (string.IsNullOrEmpty(canary)))
+            if ((string.IsNullOrEmpty(viewState)) || (string.IsNullOrEmpty(canary)))
             {
                 OnReportMessage(1, "找不到 VIEWSTATE/canary 字段");
                 return false;
             }
 
-            __VIEWSTATE = "__VIEWSTATE=" + HttpUtility.UrlEncode(__VIEWSTATE);
+            viewState = "__VIEWSTATE=" + HttpUtility.UrlEncode(viewState);
             canary = "&canary=" + HttpUtility.UrlEncode(canary);
 
-            postData = __VIEWSTATE + canary + nowString;
+            postData = viewState + canary + nowString;
 
             if (!GetHtml(nowLink, "POST"))
             {
@@ -552,21 +552,21 @@ namespace SkyDriveManager
                 return false;
             }
 
-            string __VIEWSTATE = getString("name=\"__VIEWSTATE\".+?value=\"(.+?)\"");
+            string viewState = getString("name=\"__VIEWSTATE\".+?value=\"(.+?)\"");
             string canary = getString("name=\"canary\" value=\"(.+?)\"");
 
             string nowString = "&linkClicked=&newFolderButtonClicked=&FolderAccessType=Private&LiveFolderName=" + HttpUtility.UrlEncode(moveFolderName);
 
-            if ((string.IsNullOrEmpty(__VIEWSTATE)) || (string.IsNullOrEmpty(canary)))
+            if ((string.IsNullOrEmpty(viewState)) || (string.IsNullOrEmpty(canary)))
             {
                 OnReportMessage(1, "找不到 VIEWSTATE/canary 字段");
                 return false;
             }
 
-            __VIEWSTATE = "__VIEWSTATE=" + HttpUtility.UrlEncode(__VIEWSTATE);
+            viewState = "__VIEWSTATE=" + HttpUtility.UrlEncode(viewState);
             canary = "&canary=" + HttpUtility.UrlEncode(canary);
 
-            postData = __VIEWSTATE + canary + nowString;
+            postData = viewState + canary + nowString;
 
             if (!GetHtml(nowLink, "POST"))
             {
@@ -686,21 +686,21 @@ namespace SkyDriveManager
                     return false;
                 }
 
-                string __VIEWSTATE = getString("name=\"__VIEWSTATE\".+?value=\"(.+?)\"");
+                string viewState = getString("name=\"__VIEWSTATE\".+?value=\"(.+?)\"");
                 string canary = getString("name=\"canary\" value=\"(.+?)\"");
 
                 string nowString = "&linkClicked=true&newFolderButtonClicked=&FolderAccessType=Private&LiveFolderName=";
 
-                if ((string.IsNullOrEmpty(__VIEWSTATE)) || (string.IsNullOrEmpty(canary)))
+                if ((string.IsNullOrEmpty(viewState)) || (string.IsNullOrEmpty(canary)))
                 {
                     OnReportMessage(1, "找不到 VIEWSTATE/canary 字段");
                     return false;
                 }
 
-                __VIEWSTATE = "__VIEWSTATE=" + HttpUtility.UrlEncode(__VIEWSTATE);
+                viewState = "__VIEWSTATE=" + HttpUtility.UrlEncode(viewState);
                 canary = "&canary=" + HttpUtility.UrlEncode(canary);
 
-                postData = __VIEWSTATE + canary + nowString;
+                postData = viewState + canary + nowString;
 
                 if (!GetHtml(targetUrl, "POST"))
                 {
@@ -791,19 +791,19 @@ namespace SkyDriveManager
                     return false;
                 }
 
-                string __VIEWSTATE = getString("name=\"__VIEWSTATE\".+?value=\"(.+?)\"");
+                string viewState = getString("name=\"__VIEWSTATE\".+?value=\"(.+?)\"");
                 string canary = getString("name=\"canary\" value=\"(.+?)\"");
                 string nowString = "&linkClicked=true&newFolderButtonClicked=&FolderAccessType=Private&LiveFolderName=";
 
-                if ((string.IsNullOrEmpty(__VIEWSTATE)) || (string.IsNullOrEmpty(canary))) {
+                if ((string.IsNullOrEmpty(viewState)) || (string.IsNullOrEmpty(canary))) {
                     OnReportMessage(1, "找不到 VIEWSTATE/canary 字段");
                     return false;
                 }
 
-                __VIEWSTATE = "__VIEWSTATE=" + HttpUtility.UrlEncode(__VIEWSTATE);
+                viewState = "__VIEWSTATE=" + HttpUtility.UrlEncode(viewState);
                 canary = "&canary=" + HttpUtility.UrlEncode(canary);
 
-                postData = __VIEWSTATE + canary + nowString;
+                postData = viewState + canary + nowString;
 
                 if (!GetHtml(targetUrl, "POST")) {
                     return false;
